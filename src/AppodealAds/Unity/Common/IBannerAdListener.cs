@@ -1,0 +1,13 @@
+namespace AppodealAds.Unity.Common
+{
+    /// <summary>
+    /// Callbacks for banner load, load failure, display and click events.
+    /// </summary>
+    public interface IBannerAdListener
+    {
+        void onBannerLoaded();
+        void onBannerFailedToLoad();
+        void onBannerShown();
+        void onBannerClicked();
+    }
+}
