@@ -1,0 +1,78 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Builds a room in the loaded main scene: objects made under an inactive root, then activated.
+/// </summary>
+public static class Room
+{
+    /// <summary>Loads the main scene with no progress stored and begins the room of that level
+    /// under an inactive root, as the room being played.</summary>
+    public static LocationController Begin(int level)
+    {
+        PlayerPrefs.DeleteAll();
+        MainScene.Load();
+        var root = new GameObject("Level" + level);
+        root.SetActive(false);
+        var controller = root.AddComponent<LocationController>();
+        controller.levelNumber = level;
+        GameManager.Instance.currentLocationController = controller;
+        UIManager.Instance.HideMenu();
+        UIManager.Instance.ShowInventory();
+        return controller;
+    }
+
+    /// <summary>A child object with a component of that type, and the other types given.</summary>
+    public static T Add<T>(this Component parent, string name = null, params Type[] more) where T : Component
+    {
+        var go = new GameObject(name ?? typeof(T).Name);
+        go.transform.SetParent(parent.transform, false);
+        foreach (Type type in more) go.AddComponent(type);
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    /// <summary>A child with a sprite of that alpha and an enabled collider.</summary>
+    public static SpriteRenderer Sprite(this Component parent, string name = null, float alpha = 1, float x = 0, float y = 0)
+    {
+        var sprite = parent.Add<SpriteRenderer>(name, typeof(BoxCollider2D));
+        sprite.color = new Color(1, 1, 1, alpha);
+        sprite.transform.localPosition = new Vector3(x, y, 0);
+        return sprite;
+    }
+
+    /// <summary>A sprite with a collider and a component of that type.</summary>
+    public static T On<T>(this Component parent, string name = null, float alpha = 1, float x = 0, float y = 0) where T : Component =>
+        parent.Sprite(name, alpha, x, y).gameObject.AddComponent<T>();
+
+    public static TutorialStar Star(this Component parent) => parent.Add<TutorialStar>("Star");
+
+    public static TutorialStar[] Stars(this Component parent, int count)
+    {
+        var stars = new TutorialStar[count];
+        for (int i = 0; i < count; i++) stars[i] = parent.Star();
+        return stars;
+    }
+
+    /// <summary>Activates the room and runs its first frame.</summary>
+    public static void Play(this LocationController room)
+    {
+        room.gameObject.SetActive(true);
+        Host.Frame();
+    }
+
+    public static bool Tap(this Component target, float? x = null, float? y = null) =>
+        Host.Tap(target.gameObject, x.HasValue ? new Vector3(x.Value, y ?? 0, 0) : (Vector3?)null);
+
+    /// <summary>Taps the item's inventory cell: selects it.</summary>
+    public static void Select(this Entity item) => Host.Tap(item.GetCell().gameObject);
+
+    /// <summary>The level is recorded as completed and the end-level window is shown.</summary>
+    public static void AssertCompleted(this LocationController room)
+    {
+        Assert.True(PreferencesManager.Instance.IsLevelCompleted(room.levelNumber));
+        Assert.Equal(UIManager.WIDGET_END_LEVEL_WINDOW, UIManager.Instance.GetCurrentWindow()?.name);
+    }
+}
