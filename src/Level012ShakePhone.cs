@@ -56,7 +56,7 @@ public class Level012ShakePhone : MonoBehaviour
 
     private Vector3 acceleration;
     private Vector3 deltaAcceleration;
-    private static float accelerometerUpdateInterval;
+    private static float accelerometerUpdateInterval = 1.0f / 60.0f;
     // The greater the value of lowPassKernelWidthInSeconds, the slower the filtered value will converge towards current input sample (and vice versa).
     private static float lowPassKernelWidthInSeconds = 1.0f;
 

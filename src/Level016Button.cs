@@ -9,10 +9,7 @@ using UnityEngine.EventSystems;
 public class Level016Button : MonoBehaviour, IPointerClickHandler {
   public SpriteRenderer[] screenParts;
   public Keyboard keyController;
-  /// <summary>
-  /// Starts at 1, so case 0 and screenParts[0] are never reached by tapping.
-  /// </summary>
-  private int screenPartNumber = 1;
+  private int screenPartNumber = 0;
   public void OnPointerClick(PointerEventData eventData) {
     AudioManager.Instance.PlaySound("Tap");
     GetComponent<Collider2D>().enabled = false;
