@@ -37,16 +37,16 @@ public class Level044Item : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDra
             // Kills a return tween still running so it can't drag the item off the pan.
             transform.DOKill();
             transform.position = new Vector3(scalePans[0].transform.position.x, scalePans[0].transform.position.y + 0.3f, scalePans[0].transform.position.z - 0.01f);
-            scalePans[0].PushItem(this);
             scalePans[1].PopItem(this);
+            scalePans[0].PushItem(this);
         }
         else if (Vector2.Distance(scalePans[1].transform.position, transform.position) < 0.5f)
         {
             inScale = true;
             transform.DOKill();
             transform.position = new Vector3(scalePans[1].transform.position.x, scalePans[1].transform.position.y + 0.3f, scalePans[1].transform.position.z - 0.01f);
-            scalePans[1].PushItem(this);
             scalePans[0].PopItem(this);
+            scalePans[1].PushItem(this);
         }
         else
         {

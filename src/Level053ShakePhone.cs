@@ -8,13 +8,13 @@ using DG.Tweening;
 public class Level053ShakePhone : MonoBehaviour {
 	public delegate void OnShakedHandler();
 
-	private static float accelerometerUpdateInterval;
+	private static float accelerometerUpdateInterval = 1.0f / 60.0f;
 	private static float lowPassKernelWidthInSeconds = 1.0f;
 
 	private float shakeDetectionThreshold = 1.3f;
 	/// <summary>
-	/// accelerometerUpdateInterval is never assigned, so this factor is 0 and lowPassValue stays at
-	/// the starting reading.
+	/// Lerp weight per frame: (1/60) / 1.0, so the average follows a slow turn of the phone and
+	/// leaves only a sudden jolt in the delta.
 	/// </summary>
 	private float lowPassFilterFactor = accelerometerUpdateInterval / lowPassKernelWidthInSeconds;
 

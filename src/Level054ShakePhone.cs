@@ -12,13 +12,13 @@ public class Level054ShakePhone : MonoBehaviour
 	public Sprite headSprite;
     public Transform bag;
 
-    private static float accelerometerUpdateInterval;
+    private static float accelerometerUpdateInterval = 1.0f / 60.0f;
     private static float lowPassKernelWidthInSeconds = 1.0f;
 
     private float shakeDetectionThreshold = 1.3f;
     /// <summary>
-    /// This reads accelerometerUpdateInterval, which is never assigned and so is zero. The factor
-    /// is therefore 0 and the average never moves off its first sample.
+    /// Lerp weight per frame: (1/60) / 1.0, so the average follows a slow turn of the phone and
+    /// leaves only a sudden jolt in the delta.
     /// </summary>
     private float lowPassFilterFactor = accelerometerUpdateInterval / lowPassKernelWidthInSeconds;
 
