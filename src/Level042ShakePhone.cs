@@ -13,7 +13,7 @@ public class Level042ShakePhone : MonoBehaviour {
 
     //Обновление интервала памяти акселерометра
     //проверяем как часто мы должны выполнять интерполяцию и переносить значения на LPF
-    private static float accelerometerUpdateInterval;
+    private static float accelerometerUpdateInterval = 1.0f / 60.0f;
 
     //LPF должен усреднить значения
     //энергия оставшаяся от длительности в секундах
