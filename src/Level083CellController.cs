@@ -9,8 +9,8 @@ public class Level083CellController : MonoBehaviour
 {
     public Level083Cell[] cells;
     /// <summary>
-    /// Each entry is the concatenation of bool.ToString per cell, e.g. two cells give "TrueFalse";
-    /// crosses must have at least as many entries as validValue.
+    /// Each entry is the concatenation of each cell's state, "1" occupied or "0" empty, e.g. two
+    /// cells give "10"; crosses must have at least as many entries as validValue.
     /// </summary>
     public string[] validValue;
     public SpriteRenderer[] crosses;
