@@ -70,7 +70,7 @@ public class Level093Part : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         // 135–225 is left, for horizontal blocks, with a limit of -0.1 on x.
         if (angle < 225 && angle >= 135 && isHorizontal)
         {
-            if (borderPoints[0].position.x > -0.1f && partsController.GetPart(borderPoints[1], isHorizontal, this, true) == null)
+            if (borderPoints[0].position.x > -0.1f && partsController.GetPart(borderPoints[0], isHorizontal, this, true) == null)
             {
                 GetComponent<Collider2D>().enabled = false;
 
@@ -105,7 +105,7 @@ public class Level093Part : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         {
             if (isHorizontal)
             {
-                if(borderPoints[1].position.x < 0.2f && partsController.GetPart(borderPoints[0], isHorizontal, this, false) == null)
+                if(borderPoints[1].position.x < 0.2f && partsController.GetPart(borderPoints[1], isHorizontal, this, false) == null)
                 {
                     GetComponent<Collider2D>().enabled = false;
 
