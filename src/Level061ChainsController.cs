@@ -23,10 +23,10 @@ public class Level061ChainsController : MonoBehaviour {
 				break;
 			}
 			if(i == chains.Length-1){
+				foreach(TutorialStar star in stars){
+					star.Complete();
+				}
 				foreach(Level061Chain ch in chains){
-					// stars[i] uses the last index for every pass, so only the final star is
-					// completed.
-					stars[i].Complete();
 					ch.enabled = false;
 					ch.transform.DOLocalMoveY(5f, 1f);
 				}

@@ -4,11 +4,11 @@ using UnityEngine.EventSystems;
 
 public class Level062ShakePhone : MonoBehaviour {
 	private float shakeDetectionThreshold = 1.3f;
-	static float accelerometerUpdateInterval;
+	static float accelerometerUpdateInterval = 1.0f / 60.0f;
 	static float lowPassKernelWidthInSeconds = 1.0f;
 	/// <summary>
-	/// accelerometerUpdateInterval is never set, so this factor is zero and the low-pass value
-	/// stays at its start reading.
+	/// Lerp weight per frame: (1/60) / 1.0, so the low-pass value follows slow tilt and leaves
+	/// sudden jolts in the delta.
 	/// </summary>
 	private float lowPassFilterFactor = accelerometerUpdateInterval / lowPassKernelWidthInSeconds;
 	private Vector3 lowPassValue = Vector3.zero;
