@@ -183,4 +183,133 @@ public class Levels056_067Tests
         k.Tap(); k.Select(); d.Tap(); Host.Wait(1.2f);
         r.AssertCompleted();
     }
+
+    [Fact]
+    public void Level063()
+    {
+        var r = Room.Begin(63);
+        var p = r.On<Level063SlidePaper>();
+        var bk = Hid<Entity>(r, 1);
+        p.bronzeKey = bk.GetComponent<Collider2D>(); p.starBrKey = r.Star();
+        var sk = Hid<Entity>(r, 2);
+        var gk = Hid<Entity>(r, 3);
+        var b = r.On<Level063BronzeLock>("B", 1, -1);
+        b.keyEntity = bk; b.star = r.Star(); b.locker = b.GetComponent<SpriteRenderer>();
+        b.closedBox = r.Sprite(); b.openedBox = r.Sprite(null, 0); b.nextKey = sk.GetComponent<SpriteRenderer>();
+        var s = r.On<Level063SilverLock>("S", 1, -2);
+        s.keyEntity = sk; s.star = r.Star(); s.locker = s.GetComponent<SpriteRenderer>();
+        s.ambry = r.Sprite(); s.nextKey = gk.GetComponent<SpriteRenderer>();
+        var g = r.On<Level063GoldLock>("G", 1, -3);
+        g.keyEntity = gk; g.star = r.Star(); g.locker = g.GetComponent<SpriteRenderer>();
+        g.controller = r; g.door = r.Sprite().transform; g.starGoldLock = r.Star();
+        r.Play();
+        Host.Drag(p.gameObject, Vector3.down);
+        bk.Tap(); bk.Select(); s.Tap(); Host.Wait(1);
+        Assert.NotNull(bk.GetCell());
+        b.Tap(); Host.Wait(1.4f);
+        sk.Tap(); sk.Select(); s.Tap(); Host.Wait(1.4f);
+        gk.Tap(); gk.Select(); g.Tap(); Host.Wait(2.2f);
+        r.AssertCompleted();
+    }
+
+    [Fact]
+    public void Level064()
+    {
+        var r = Room.Begin(64);
+        var c = r.Add<Level064BtnController>();
+        c.controller = r; c.scaleLine = r.Sprite().transform;
+        c.scaleLine.localScale = Vector3.zero;
+        c.buttons = new Level064Button[9]; c.lamps = new Level064Lamp[9];
+        for (int i = 0; i < 9; i++)
+        {
+            c.buttons[i] = r.On<Level064Button>(null, 0, i); c.lamps[i] = r.On<Level064Lamp>(null, 0, i, 1);
+        }
+        GameObject[] Lit() => c.buttons.Where((b, i) => c.lamps[i].GetComponent<SpriteRenderer>().color.a > .5f).Select(b => b.gameObject).ToArray();
+        r.Play();
+        Host.Wait(.3f);
+        var w = c.buttons.Select(b => b.gameObject).Except(Lit()).First();
+        Host.Press(w); Host.Wait(3); Host.Release(w);
+        for (int n = 0; n < 20; n++)
+        {
+            Host.Wait(.8f);
+            var on = Lit();
+            foreach (var b in on) Host.Press(b);
+            float y = c.scaleLine.localScale.y;
+            for (int f = 0; f < 200 && c.scaleLine.localScale.y == y; f++) Host.Frame();
+            foreach (var b in on) Host.Release(b);
+        }
+        r.AssertCompleted();
+    }
+
+    [Fact]
+    public void Level065()
+    {
+        var r = Room.Begin(65);
+        var c = r.Add<Level065SquareController>();
+        c.controller = r; c.field = r.Sprite();
+        c.squares = new Level065Square[3];
+        for (int i = 0; i < 3; i++)
+        {
+            var q = c.squares[i] = r.On<Level065Square>(null, 0, i);
+            q.validState = 1 - i % 2; q.squareController = c;
+        }
+        var k = r.On<Entity>("K", 1, -2);
+        var t = r.On<Level065Tip>("T", 0, 3);
+        t.knifeEntity = k; t.starKnife = r.Star(); t.starCutBorder = r.Star();
+        r.Play();
+        k.Tap(); k.Select(); t.Tap(); Host.Wait(1.7f);
+        c.squares[1].Tap(); c.squares[1].Tap(); c.squares[0].Tap(); c.squares[2].Tap(); Host.Wait(.4f);
+        r.AssertCompleted();
+    }
+
+    [Fact]
+    public void Level066()
+    {
+        var r = Room.Begin(66);
+        var c = r.Add<Level066CircleController>();
+        c.door = r.Sprite().transform; c.controller = r; c.stars = r.Stars(1); c.hideElements = new[] { r.Sprite() };
+        var a = r.On<Level066Circle>("A", 1, -1, 1.21f);
+        var b = r.On<Level066Circle>("B", 1, 1, 1.21f);
+        a.circleController = b.circleController = c;
+        c.circles = new[] { a.transform, b.transform };
+        c.parts = new Level066Part[4];
+        int[] v = { 1, 0, -1, 0 };
+        for (int i = 0; i < 4; i++)
+        {
+            var p = c.parts[i] = a.Add<Level066Part>();
+            p.transform.localPosition = new Vector3(v[i], v[(i + 1) % 4]);
+            p.validPos = p.transform.position;
+        }
+        r.Play();
+        a.Tap(); b.Tap(); Host.Wait(.6f);
+        Assert.Equal(0, b.transform.eulerAngles.z);
+        for (int i = 0; i < 3; i++) { a.Tap(); Host.Wait(.6f); }
+        Host.Wait(2.6f);
+        r.AssertCompleted();
+    }
+
+    [Fact]
+    public void Level067()
+    {
+        var r = Room.Begin(67);
+        var g = r.On<Entity>("G", 1, -3);
+        var ga = r.Add<Entity>("GA");
+        ga.gameObject.SetActive(false);
+        var x = Hid<Level067Acid>(r, 2);
+        x.gloves = g; x.gloveWithAcid = ga; x.starGloves = r.Star(); x.starAcid = r.Star();
+        var s = Hid<Level067ShakePhone>(r);
+        var d = s.gameObject.AddComponent<Level067DragAcidBox>();
+        s.starCloseAcid = r.Star(); d.openedAcidBox = x.GetComponent<SpriteRenderer>(); d.starAcid = x.starAcid;
+        var bt = r.On<Level067Button>("Bt", 1, 3);
+        bt.gloveWithAcid = ga; bt.acidOnDoor = r.Sprite(null, 0); bt.panel = r.Sprite();
+        bt.door = r.Sprite().transform; bt.controller = r; bt.starButton = r.Star();
+        r.Play();
+        g.Tap(); bt.Tap();
+        Assert.True(bt.enabled);
+        Tilt(2, .02f); Host.Wait(.8f);
+        Host.Drag(s.gameObject, Vector3.up * 2); Host.Wait(.6f);
+        g.Select(); x.Tap(); ga.Select(); bt.Tap(); Host.Wait(1.7f);
+        bt.Tap(); Host.Wait(1.6f);
+        r.AssertCompleted();
+    }
 }
