@@ -15,7 +15,7 @@ public class Level070ShakePhone : MonoBehaviour
     Vector3 acceleration;
     Vector3 deltaAcceleration;
     private static float lowPassKernelWidthInSeconds = 1.0F;
-    private static float accelerometerUpdateInterval;
+    private static float accelerometerUpdateInterval = 1.0f / 60.0f;
 
     public SpriteRenderer cover;
     public SpriteRenderer backet;

@@ -14,7 +14,7 @@ public class Level072ShakePhone : MonoBehaviour {
     float shakeDetectionThreshold = 1.3f;
     float lowPassFilterFactor = accelerometerUpdateInterval / lowPassKernelWidthInSeconds;
     static float lowPassKernelWidthInSeconds = 1f;
-    static float accelerometerUpdateInterval;
+    static float accelerometerUpdateInterval = 1.0f / 60.0f;
     Vector3 acceleration;
     Vector3 lowPassValue = Vector3.zero;
     Vector3 deltaAcceleration;
