@@ -24,7 +24,7 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal TweenCallback onStart, onComplete;
         internal bool started, playing = true;
-        public bool active { get; internal set; } = true;
+        internal bool active = true;
 
         internal abstract void Startup();
         internal abstract void Apply(float t);

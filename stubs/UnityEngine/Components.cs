@@ -12,8 +12,6 @@ namespace UnityEngine
         readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
 
         public void SetVector(string name, Vector4 value) => vectors[name] = value;
-
-        public Vector4 GetVector(string name) => vectors.TryGetValue(name, out Vector4 v) ? v : default;
     }
 
     public class Renderer : Component
@@ -28,7 +26,7 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
+        public bool flipY;
     }
 
     public struct AnimatorStateInfo
@@ -94,10 +92,9 @@ namespace UnityEngine
     /// <summary>No collisions: forces and gravity move the body each frame unless it is kinematic.</summary>
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity;
         public bool isKinematic;
         public float gravityScale = 1f;
-        public float mass = 1f;
+        private Vector2 velocity;
         [NonSerialized] private Vector2 force;
 
         public void AddForce(Vector2 f) => force += f;
@@ -105,7 +102,7 @@ namespace UnityEngine
         internal void Simulate(float deltaTime)
         {
             if (isKinematic || !gameObject.activeInHierarchy) { force = Vector2.zero; return; }
-            velocity += (new Vector2(0, -9.81f) * gravityScale + force / mass) * deltaTime;
+            velocity += (new Vector2(0, -9.81f) * gravityScale + force) * deltaTime;
             force = Vector2.zero;
             transform.position += (Vector3)(velocity * deltaTime);
         }

@@ -38,8 +38,6 @@ namespace UnityEngine
             Send("OnDisable");
         }
 
-        internal bool Has(string message) => Find(GetType(), message) != null;
-
         /// <summary>Calls the method of that name, private or public, if the class has one.</summary>
         internal object Send(string message, params object[] args)
         {
@@ -81,8 +79,6 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.target == this && i.method == methodName);
 
-        public bool IsInvoking(string methodName) => Host.invokes.Exists(i => i.target == this && i.method == methodName);
-
         public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Find(GetType(), methodName).Invoke(this, null));
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -92,8 +88,6 @@ namespace UnityEngine
             coroutine.Step(this);
             return coroutine;
         }
-
-        public void StopAllCoroutines() => coroutines.Clear();
     }
 
     public class Coroutine
