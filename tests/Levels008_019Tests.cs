@@ -18,11 +18,6 @@ public class Levels008_019Tests
         for (int i = 0; i < keys.Length; i++) k.Add<Transform>(keys[i].ToString()).localPosition = new Vector3(i, 0, 0);
     }
 
-    static void Type(Keyboard k, string code)
-    {
-        foreach (char c in code) Host.Tap(k.gameObject, k.transform.Find(c.ToString()).position);
-    }
-
     [Fact]
     public void Level008()
     {
@@ -195,9 +190,9 @@ public class Levels008_019Tests
         k.password = "213"; k.controller = r; k.btnController = b; k.door = r.Add<Transform>("Door"); k.stars = r.Stars(1);
         r.Play();
         for (int i = 0; i < 4; i++) { b.Tap(); Host.Wait(0.2f); }
-        Type(k, "123");
+        k.Type("123");
         Assert.False(PreferencesManager.Instance.IsLevelCompleted(16));
-        Type(k, "213"); Host.Wait(1.1f);
+        k.Type("213"); Host.Wait(1.1f);
         r.AssertCompleted();
     }
 
@@ -232,9 +227,9 @@ public class Levels008_019Tests
         k.password = "CAB"; k.controller = r; k.circleController = c;
         r.Play();
         c.circles[0].Tap(); Host.Wait(0.3f); c.circles[1].Tap(); Host.Wait(0.3f);
-        Type(k, "CBA");
+        k.Type("CBA");
         Assert.False(PreferencesManager.Instance.IsLevelCompleted(18));
-        Type(k, "CAB");
+        k.Type("CAB");
         r.AssertCompleted();
     }
 

@@ -12,11 +12,6 @@ public class Levels020_031Tests
         return k;
     }
 
-    static void Type(Keyboard k, string s)
-    {
-        foreach (char c in s) Host.Tap(k.gameObject, k.transform.Find("" + c).position);
-    }
-
     static T Off<T>(T c) where T : Component
     {
         c.GetComponent<Collider2D>().enabled = false;
@@ -46,7 +41,7 @@ public class Levels020_031Tests
         Assert.Equal(1, c.GetComponent<SpriteRenderer>().color.a);
         n.Select();
         Host.Drag(c.gameObject, new Vector3(3, 2, 0), 2.1f);
-        Type(k, "42");
+        k.Type("42");
         r.AssertCompleted();
     }
 
@@ -433,8 +428,8 @@ public class Levels020_031Tests
         k.door = r.Add<Transform>("Door");
         k.stars = r.Stars(2);
         r.Play();
-        Type(k, "47");
-        Type(k, "42");
+        k.Type("47");
+        k.Type("42");
         Host.Wait(1.1f);
         r.AssertCompleted();
     }

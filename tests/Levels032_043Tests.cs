@@ -12,11 +12,6 @@ public class Levels032_043Tests
         return k;
     }
 
-    static void Type(Keyboard k, string s)
-    {
-        foreach (char c in s) Host.Tap(k.gameObject, k.transform.Find("" + c).position);
-    }
-
     static void Swipe(Component p, float x, float y)
     {
         Host.Drag(p.gameObject, p.transform.position + new Vector3(x, y));
@@ -57,7 +52,7 @@ public class Levels032_043Tests
         b.Select();
         l.Tap();
         Host.Wait(1);
-        Type(k, "1234");
+        k.Type("1234");
         r.AssertCompleted();
     }
 
@@ -141,9 +136,9 @@ public class Levels032_043Tests
         r.Play();
         Input.acceleration = new Vector3(-.5f, -.7f);
         Host.Frame();
-        Type(k, "1234");
+        k.Type("1234");
         Assert.False(PreferencesManager.Instance.IsLevelCompleted(35));
-        Type(k, "4711");
+        k.Type("4711");
         r.AssertCompleted();
     }
 
@@ -439,7 +434,7 @@ public class Levels032_043Tests
         Host.Drag(i.gameObject, i.puzzlePart.position);
         h.Tap();
         Host.Wait(1.1f);
-        Type(k, "2580");
+        k.Type("2580");
         Host.Wait(1.1f);
         r.AssertCompleted();
     }

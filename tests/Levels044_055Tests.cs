@@ -23,11 +23,6 @@ public class Levels044_055Tests
         return k;
     }
 
-    static void Type(Keyboard k, string s)
-    {
-        foreach (char c in s) Host.Tap(k.gameObject, k.transform.Find(c + "").position);
-    }
-
     static void Shake()
     {
         Input.acceleration = V(2, 0);
@@ -88,7 +83,7 @@ public class Levels044_055Tests
         Assert.NotNull(m.mirrorEntity);
         m.mirrorEntity.Select();
         m.Tap();
-        Type(k, "12");
+        k.Type("12");
         r.AssertCompleted();
     }
 
@@ -99,9 +94,9 @@ public class Levels044_055Tests
         var k = Pad<Level046Keyboard>(r, "12");
         k.door = r.Add<Transform>("D"); k.stars = r.Stars(1);
         r.Play();
-        Type(k, "21");
+        k.Type("21");
         No(r);
-        Type(k, "12");
+        k.Type("12");
         Host.Wait(1.1f);
         r.AssertCompleted();
     }
@@ -260,9 +255,9 @@ public class Levels044_055Tests
         var k = Pad<Level052Keyboard>(r, "12");
         k.target = r.Sprite(); k.star = r.Star();
         r.Play();
-        Type(k, "21");
+        k.Type("21");
         No(r);
-        Type(k, "12");
+        k.Type("12");
         r.AssertCompleted();
     }
 
@@ -292,7 +287,7 @@ public class Levels044_055Tests
         Host.Wait(.9f);
         Host.Drag(c.gameObject, V(0, 1.9f));
         Host.Drag(d.gameObject, V(1, 1));
-        Type(k, "12");
+        k.Type("12");
         Host.Wait(1.1f);
         r.AssertCompleted();
     }
@@ -343,9 +338,9 @@ public class Levels044_055Tests
         var k = Pad<Level055Keyboard>(r, "12");
         k.tip = r.Sprite(); k.star = r.Star();
         r.Play();
-        Type(k, "21");
+        k.Type("21");
         No(r);
-        Type(k, "12");
+        k.Type("12");
         r.AssertCompleted();
     }
 }

@@ -20,11 +20,6 @@ public class Levels068_079Tests
         for (int i = 0; i < p.Length; i++) k.Add<Transform>(p[i].ToString()).localPosition = new Vector3(i, 0, 0);
     }
 
-    static void Type(Keyboard k, string code)
-    {
-        foreach (char c in code) Host.Tap(k.gameObject, k.transform.Find(c.ToString()).position);
-    }
-
     static void Shake()
     {
         Input.acceleration = new Vector3(2, 0, 0);
@@ -175,7 +170,7 @@ public class Levels068_079Tests
         b.Tap(); Host.Wait(0.6f);
         bt.Tap(); d.Tap(); d.Tap(); d.Tap();
         bt.Select(); d.Tap(); Host.Wait(0.9f); d.Tap();
-        Type(kb, "12"); Host.Wait(1.1f);
+        kb.Type("12"); Host.Wait(1.1f);
         r.AssertCompleted();
     }
 
@@ -241,7 +236,7 @@ public class Levels068_079Tests
         p[0].Select(); t.Tap();
         Assert.True(t.enabled);
         lo.Tap(); p[1].Select(); lo.Tap(); p[2].Select(); lo.Tap(); Host.Wait(2);
-        m.Select(); t.Tap(); Type(kb, "12");
+        m.Select(); t.Tap(); kb.Type("12");
         r.AssertCompleted();
     }
 

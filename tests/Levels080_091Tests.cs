@@ -15,11 +15,6 @@ public class Levels080_091Tests
         for (int i = 0; i < keys.Length; i++) k.Sprite(keys[i] + "", 1, i);
     }
 
-    static void Type(Keyboard k, string code)
-    {
-        foreach (char c in code) Host.Tap(k.gameObject, k.transform.Find(c + "").position);
-    }
-
     static Vector3 Dir(float a) => new Vector3(Mathf.Cos(a * Mathf.Deg2Rad), Mathf.Sin(a * Mathf.Deg2Rad));
 
     [Fact]
@@ -156,8 +151,8 @@ public class Levels080_091Tests
         k.tip = room.Sprite(); k.star = room.Star(); k.controller = room; k.password = "85";
         Keys(k, "158");
         room.Play();
-        Type(k, "15");
-        Type(k, "85");
+        k.Type("15");
+        k.Type("85");
         room.AssertCompleted();
     }
 
@@ -254,7 +249,7 @@ public class Levels080_091Tests
         le.Select(); l.Tap(); Host.Wait(1.2f);
         pe.Select(); p.Tap(); Host.Wait(0.9f);
         b.Tap(); Host.Wait(0.4f);
-        Type(k, "90");
+        k.Type("90");
         room.AssertCompleted();
     }
 

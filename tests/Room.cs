@@ -66,6 +66,12 @@ public static class Room
     public static bool Tap(this Component target, float? x = null, float? y = null) =>
         Host.Tap(target.gameObject, x.HasValue ? new Vector3(x.Value, y ?? 0, 0) : (Vector3?)null);
 
+    /// <summary>Types the code on the keypad: a tap at each key, the keypad's child of that name.</summary>
+    public static void Type(this Keyboard keypad, string code)
+    {
+        foreach (char key in code) Host.Tap(keypad.gameObject, keypad.transform.Find(key.ToString()).position);
+    }
+
     /// <summary>Taps the item's inventory cell: selects it.</summary>
     public static void Select(this Entity item) => Host.Tap(item.GetCell().gameObject);
 
