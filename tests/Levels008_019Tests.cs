@@ -3,16 +3,6 @@ using Xunit;
 
 public class Levels008_019Tests
 {
-    static SpriteRenderer Off(Component p, string n, float a = 0, float x = 0, float y = 0)
-    {
-        var s = p.Sprite(n, a, x, y);
-        s.GetComponent<Collider2D>().enabled = false;
-        return s;
-    }
-
-    static Entity Item(Component p, string n, float a = 0, float x = 0, float y = 0) =>
-        Off(p, n, a, x, y).gameObject.AddComponent<Entity>();
-
     static void Keys(Keyboard k, string keys)
     {
         for (int i = 0; i < keys.Length; i++) k.Add<Transform>(keys[i].ToString()).localPosition = new Vector3(i, 0, 0);
@@ -22,7 +12,7 @@ public class Levels008_019Tests
     public void Level008()
     {
         var r = Room.Begin(8);
-        var k = Item(r, "Key");
+        var k = r.Item("Key");
         var s = r.Star();
         var h = r.On<Level008Head>("Head");
         h.key = k.GetComponent<SpriteRenderer>(); h.head = r.Sprite("Open", 0); h.stars = new[] { s };
@@ -39,7 +29,7 @@ public class Levels008_019Tests
     public void Level009()
     {
         var r = Room.Begin(9);
-        var k = Item(r, "Handle", 1, 2);
+        var k = r.Item("Handle", 1, 2);
         var i = r.On<Level009Ice>("Ice");
         i.handleEntity = k.GetComponent<Collider2D>(); i.starIce = r.Star();
         var s = r.On<Level009Handle>("Socket", 0, 3);
@@ -58,12 +48,12 @@ public class Levels008_019Tests
         var r = Room.Begin(10);
         var c = r.On<Level010MouseController>("Holes");
         c.mouse = r.Sprite("Mouse", 0); c.star = r.Star();
-        c.keyEntity = Item(r, "Key", 0, 2);
+        c.keyEntity = r.Item("Key", 0, 2);
         c.keyEntity.gameObject.AddComponent<Level010Key>().mouse = c.mouse;
         c.mouses = new Level010Mouse[2];
         for (int i = 0; i < 2; i++)
         {
-            c.mouses[i] = Item(r, "M", 0, i - 2).gameObject.AddComponent<Level010Mouse>();
+            c.mouses[i] = r.Item("M", 0, i - 2).gameObject.AddComponent<Level010Mouse>();
             c.mouses[i].mousesController = c;
         }
         var d = r.On<Level010Door>("Door", 1, 3);
@@ -105,7 +95,7 @@ public class Levels008_019Tests
     {
         var r = Room.Begin(12);
         var p = r.Add<Level012ShakePhone>();
-        var c = Item(r, "Card", 0, 1);
+        var c = r.Item("Card", 0, 1);
         p.box = r.Sprite("Box").gameObject; p.dropedBox = r.Sprite("Dropped", 0).gameObject; p.card = c.gameObject;
         p.starBox = r.Star(); p.starCard = r.Star();
         var l = r.On<Level012CodeLock>("Lock", 1, 3);
@@ -168,7 +158,7 @@ public class Levels008_019Tests
     {
         var r = Room.Begin(15);
         var p = r.On<Level015Pillow>("Pillow", 0);
-        p.knifeEntity = r.On<Entity>("Knife", 1, -2); p.keyEntity = Item(r, "Key", 0, 0, -1); p.stars = r.Stars(3);
+        p.knifeEntity = r.On<Entity>("Knife", 1, -2); p.keyEntity = r.Item("Key", 0, 0, -1); p.stars = r.Stars(3);
         var d = r.On<Level015Door>("Door", 1, 3);
         d.keyEntity = p.keyEntity; d.controller = r;
         r.Play();

@@ -4,16 +4,6 @@ using Xunit;
 
 public class Levels068_079Tests
 {
-    static SpriteRenderer Off(Component p, string n, float a = 0, float x = 0, float y = 0)
-    {
-        var s = p.Sprite(n, a, x, y);
-        s.GetComponent<Collider2D>().enabled = false;
-        return s;
-    }
-
-    static Entity Item(Component p, string n, float a = 0, float x = 0, float y = 0) =>
-        Off(p, n, a, x, y).gameObject.AddComponent<Entity>();
-
     static void Keys(Keyboard k, string p)
     {
         k.password = p;
@@ -31,7 +21,7 @@ public class Levels068_079Tests
     {
         var r = Room.Begin(68); var s = r.Star();
         var ce = r.On<Entity>("ChainItem", 1, -3, -2);
-        var k = Item(r, "Key", 1, 2, -2);
+        var k = r.Item("Key", 1, 2, -2);
         var c = r.On<Level068Chain>("Hook", 1, 0, 2);
         var wc = c.Sprite("WeightOn", 0, 0, -2);
         c.chain = c.Sprite("Chain", 0); c.weight = wc.transform; c.safe = r.Sprite("Safe", 1, 1, .27f).transform;
@@ -58,8 +48,8 @@ public class Levels068_079Tests
         var r = Room.Begin(69); var s = r.Star();
         var h = r.On<Entity>("Hammer", 1, -3, 2);
         var rod = r.Add<Entity>("Rod");
-        var bag = Item(r, "Bag", 0, 2, 2);
-        var k = Item(r, "Key", 0, 3, 2);
+        var bag = r.Item("Bag", 0, 2, 2);
+        var k = r.Item("Key", 0, 3, 2);
         var he = r.On<Level069Hemlet>("Helmet", 1, -2);
         he.hammer = h; he.rogEntity = rod; he.starHammer = he.starHemlet = s;
         var ho = r.On<Level069Hole>("Hole", 0);
@@ -89,7 +79,7 @@ public class Levels068_079Tests
         var rc = r.Add<Level070RobotController>("Robot");
         rc.hand = r.Sprite(); rc.handWithKey = r.Sprite(null, 0); rc.key = k.GetComponent<SpriteRenderer>();
         var p = r.On<Level070Part>("Arm", 1, -2);
-        var ft = Off(r, "left_foot_from_bag", 0, 2).gameObject.AddComponent<Level070Part>();
+        var ft = r.Off("left_foot_from_bag", 0, 2).gameObject.AddComponent<Level070Part>();
         rc.parts = new[] { p, ft };
         foreach (var x in rc.parts) { x.robotPart = r.Sprite(null, 0); x.robot = rc; x.star = s; }
         var sp = r.Add<Level070ShakePhone>("Bag");
@@ -135,7 +125,7 @@ public class Levels068_079Tests
     {
         var r = Room.Begin(72); var s = r.Star();
         var cl = r.On<Entity>("Clock", 1, -3);
-        var cu = Item(r, "Cutter", 0, -2, 1); var kn = Item(r, "Knife", 0, -1, 1);
+        var cu = r.Item("Cutter", 0, -2, 1); var kn = r.Item("Knife", 0, -1, 1);
         var la = r.Add<Entity>("Laser"); la.gameObject.SetActive(false);
         cl.combineWith = cu; cl.combineResult = la;
         var sp = r.On<Level072ShakePhone>("Box", 1, -2, 2);
@@ -156,7 +146,7 @@ public class Levels068_079Tests
     public void Level073()
     {
         var r = Room.Begin(73); var s = r.Star();
-        var bt = Item(r, "Battery", 1, -2, 2);
+        var bt = r.Item("Battery", 1, -2, 2);
         var t = r.Add<Level073TillPhone>("Phone"); t.starBtn = s;
         var b = t.On<Level073Button>("Button", 1, 1);
         b.cap = r.Add<Transform>("Cap"); b.battary = bt.GetComponent<Collider2D>(); b.tillController = t;
@@ -180,7 +170,7 @@ public class Levels068_079Tests
         var r = Room.Begin(74); var s = r.Star();
         var h = r.On<Level074Hit>("Hit");
         var ax = r.On<Entity>("Axe", 1, -3, 2);
-        var k = Item(r, "Key", 0, 3, 2);
+        var k = r.Item("Key", 0, 3, 2);
         h.axeEntity = ax; h.key = k.GetComponent<SpriteRenderer>(); h.starAxe = h.starKey = s;
         var st = r.Sprite("Stump", 1, 0, -.3f).transform;
         var L = new Level074Log[4];
@@ -211,7 +201,7 @@ public class Levels068_079Tests
 
     static Rigidbody2D Half(Component p)
     {
-        var b = Off(p, "Half").gameObject.AddComponent<Rigidbody2D>();
+        var b = p.Off("Half").gameObject.AddComponent<Rigidbody2D>();
         b.isKinematic = true;
         return b;
     }
@@ -220,7 +210,7 @@ public class Levels068_079Tests
     public void Level075()
     {
         var r = Room.Begin(75); var s = r.Star();
-        var m = Item(r, "Loup");
+        var m = r.Item("Loup");
         var p = new Entity[3];
         for (int i = 0; i < 3; i++) p[i] = r.On<Entity>("Part" + i, 1, i - 3);
         var lo = r.On<Level075Loup>("Spot", 1, 0, 2);
@@ -245,7 +235,7 @@ public class Levels068_079Tests
     {
         var r = Room.Begin(76); var s = r.Star();
         var vc = r.Add<Level076ValveController>("Platform");
-        var k = Item(vc, "Key");
+        var k = vc.Item("Key");
         vc.key = k.GetComponent<SpriteRenderer>(); vc.starKey = s;
         var V = vc.valves = new Level076Valve[3];
         for (int i = 0; i < 3; i++) { var v = V[i] = r.On<Level076Valve>("V" + i, 1, i - 1, -3); v.force = new[] { 0, 1, .5f, 0 }; v.valvesController = vc; v.star = s; }
@@ -264,7 +254,7 @@ public class Levels068_079Tests
     {
         var r = Room.Begin(77); var s = r.Star();
         var hm = r.On<Entity>("Hammer", 1, -3, 2);
-        var k = Item(r, "Card", 0, 1);
+        var k = r.Item("Card", 0, 1);
         var g = r.On<Level077ButtonsController>("Gnome", 0);
         g.GetComponent<Collider2D>().enabled = false;
         g.gnome = g.GetComponent<SpriteRenderer>(); g.effect = r.Sprite(null, 0); g.pieces = r.Sprite(null, 0);
@@ -311,7 +301,7 @@ public class Levels068_079Tests
         var m = r.Add<Animator>("Main", typeof(Level079Sound));
         m.enabled = false; m.Play("End"); Host.AddAnimationEvent(m, "End", 0.5f, "OpenDoor");
         m.GetComponent<Level079Sound>().controller = r;
-        var h = Off(r, "Hand", 0, 2).gameObject.AddComponent<Level079Hand>();
+        var h = r.Off("Hand", 0, 2).gameObject.AddComponent<Level079Hand>();
         h.gameObject.AddComponent<Animator>().enabled = false;
         h.arrow = r.Sprite(null, 0); h.mainAnimator = m; h.starHand = s;
         var b = r.On<Level079Barrel>("Barrel");

@@ -43,6 +43,18 @@ public static class Room
         return sprite;
     }
 
+    /// <summary>A child sprite whose collider is off at start.</summary>
+    public static SpriteRenderer Off(this Component parent, string name, float alpha = 0, float x = 0, float y = 0)
+    {
+        var sprite = parent.Sprite(name, alpha, x, y);
+        sprite.GetComponent<Collider2D>().enabled = false;
+        return sprite;
+    }
+
+    /// <summary>An item whose collider is off at start.</summary>
+    public static Entity Item(this Component parent, string name, float alpha = 0, float x = 0, float y = 0) =>
+        parent.Off(name, alpha, x, y).gameObject.AddComponent<Entity>();
+
     /// <summary>A sprite with a collider and a component of that type.</summary>
     public static T On<T>(this Component parent, string name = null, float alpha = 1, float x = 0, float y = 0) where T : Component =>
         parent.Sprite(name, alpha, x, y).gameObject.AddComponent<T>();
