@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
@@ -26,21 +25,6 @@ public class GameManager : MonoBehaviour
     private void Start()
     {
         UIBalance.Instance.UpdateBalance();
-    }
-
-    /// <summary>
-    /// The numbers of the level prefabs, in level order.
-    /// </summary>
-    public static int[] GetLevels()
-    {
-        GameObject[] prefabs = Resources.LoadAll<GameObject>("Levels");
-        int[] levels = new int[prefabs.Length];
-        for (int i = 0; i < prefabs.Length; i++)
-        {
-            levels[i] = int.Parse(Regex.Match(prefabs[i].name, @"\d+").Value);
-        }
-        System.Array.Sort(levels);
-        return levels;
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,7 +16,7 @@ public class UILevelsController : MonoBehaviour
 
     public void InstanceLevelsButtons()
     {
-        levels = GameManager.GetLevels();
+        levels = GetLevels();
         for (int i = 0; i < levels.Length; i++)
         {
             int level = levels[i];
@@ -30,6 +31,21 @@ public class UILevelsController : MonoBehaviour
             buttons.Add(button.GetComponent<Button>());
         }
         UpdateLevelsButtons();
+    }
+
+    /// <summary>
+    /// The numbers of the level prefabs, in level order.
+    /// </summary>
+    private static int[] GetLevels()
+    {
+        GameObject[] prefabs = Resources.LoadAll<GameObject>("Levels");
+        int[] levels = new int[prefabs.Length];
+        for (int i = 0; i < prefabs.Length; i++)
+        {
+            levels[i] = int.Parse(Regex.Match(prefabs[i].name, @"\d+").Value);
+        }
+        System.Array.Sort(levels);
+        return levels;
     }
 
     private void OnEnable()
