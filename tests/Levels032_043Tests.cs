@@ -128,14 +128,16 @@ public class Levels032_043Tests
     public void Level035()
     {
         var r = Room.Begin(35);
-        r.On<Level035Wheel>("Wheel");
+        var w = r.On<Level035Wheel>("Wheel");
         var k = Pad<Level035Keyboard>(r, "4711");
         k.btnController = k.GetComponent<Collider2D>();
         k.hiddeItems = new SpriteRenderer[0];
         k.stars = r.Stars(1);
-        r.Play();
+        r = r.Load(); w = w.Live(); k = k.Live();
+        w.Tap();
         Input.acceleration = new Vector3(-.5f, -.7f);
         Host.Frame();
+        Assert.InRange(w.transform.eulerAngles.z, 324, 325);
         k.Type("1234");
         Assert.False(PreferencesManager.Instance.IsLevelCompleted(35));
         k.Type("4711");
@@ -300,7 +302,7 @@ public class Levels032_043Tests
         var d = r.On<Level039Door>("Door", 1, 3);
         d.controller = r;
         d.keyEntity = ke;
-        r.Play();
+        r = r.Load(); k = k.Live(); ke = ke.Live(); d = d.Live();
         foreach (int i in new[] { 1, 0, 1, 2 })
         {
             k.Tap();
@@ -368,13 +370,13 @@ public class Levels032_043Tests
     public void Level042()
     {
         var r = Room.Begin(42);
-        var b = r.On<Level042Button>("Button");
+        var b = r.On<Level042Button>("Button", 1, 3);
         b.GetComponent<Collider2D>().enabled = false;
         b.fan = r.Add<Animator>("Fan");
         b.fan.enabled = false;
         b.starButton = r.Star();
         var s = b.gameObject.AddComponent<Level042ShakePhone>();
-        s.rightCover = r.Sprite("Cover", 0);
+        s.rightCover = r.Sprite("Cover", 0, -3);
         s.starButton = b.starButton;
         var k = r.On<Entity>("Key", 0);
         k.GetComponent<Collider2D>().enabled = false;
@@ -382,23 +384,24 @@ public class Levels032_043Tests
         d.GetComponent<Collider2D>().enabled = false;
         d.keyEntity = k;
         d.controller = r;
-        var l = r.On<Level042Ball>("Ball", 1, .1f);
+        r.Sprite("Floor", 1, 0, -2.5f);
+        var l = r.On<Level042Ball>("Ball", 1, .1f, -1.5f);
         l.gameObject.AddComponent<Rigidbody2D>().gravityScale = .5f;
         l.shadow = r.Add<Transform>("Shadow");
         l.fanPowerButton = b;
-        l.brokenBall = r.Sprite("Broken", 0);
+        l.brokenBall = r.Sprite("Broken", 0, -3, -2);
         l.key = k.GetComponent<SpriteRenderer>();
         l.door = d.GetComponent<Collider2D>();
         l.starKey = r.Star();
-        r.Play();
+        r = r.Load(); b = b.Live(); k = k.Live(); d = d.Live();
         Input.acceleration = new Vector3(0, 0, 2);
         Host.Frame();
         Input.acceleration = Vector3.zero;
         Host.Wait(.6f);
         b.Tap();
-        Host.Wait(3);
+        Host.Wait(1.5f);
         b.Tap();
-        Host.Wait(3);
+        Host.Wait(3.5f);
         d.Tap();
         k.Tap();
         k.Select();

@@ -133,7 +133,7 @@ public class Levels056_067Tests
         var l = r.On<Level060Lock>("L", 1, 3);
         l.keyEntity = k; l.controller = r; l.openedLock = r.Sprite(null, 0); l.closedLock = r.Sprite();
         l.hideElements = new[] { r.Sprite() }; l.starLock = r.Star(); l.starKey = r.Star();
-        r.Play();
+        r = r.Load(); c = c.Live(); saw = saw.Live(); bl = bl.Live(); sr = sr.Live(); st = st.Live(); se = se.Live(); k = k.Live(); l = l.Live();
         c.Tap(); Host.Wait(1.1f);
         saw.Tap(); bl.Tap(); saw.Select(); bl.Select();
         sr.Select(); st.Tap(); Host.Wait(1.6f);

@@ -168,30 +168,33 @@ public class Levels068_079Tests
     public void Level074()
     {
         var r = Room.Begin(74); var s = r.Star();
-        var h = r.On<Level074Hit>("Hit");
+        var h = r.Add<Level074Hit>("Hit");
         var ax = r.On<Entity>("Axe", 1, -3, 2);
         var k = r.Item("Key", 0, 3, 2);
         h.axeEntity = ax; h.key = k.GetComponent<SpriteRenderer>(); h.starAxe = h.starKey = s;
+        r.Sprite("Ground", 1, 0, -1.3f).transform.localScale = new Vector3(20, 1, 1);
         var st = r.Sprite("Stump", 1, 0, -.3f).transform;
+        st.localScale = new Vector3(1, .4f, 1);
         var L = new Level074Log[4];
         for (int i = 0; i < 4; i++)
         {
-            var l = L[i] = r.On<Level074Log>("Log" + i, 1, -1 - i, .1f);
-            l.gameObject.AddComponent<Rigidbody2D>().isKinematic = true;
+            var l = L[i] = r.On<Level074Log>("Log" + i, 1, -1 - i, -.7f);
+            l.transform.localScale = new Vector3(1, .2f, 1);
+            l.gameObject.AddComponent<Rigidbody2D>();
             l.stump = st; l.star = s; l.halfController = l.Add<Level074LogHalf>();
             l.halfController.halfs = new[] { Half(l), Half(l) };
         }
         h.logs = Array.ConvertAll(L, l => l.transform);
         var d = r.On<Level074Door>("Door", 1, 3);
         d.keyEntity = k; d.controller = r;
-        r.Play();
+        r = r.Load(); ax = ax.Live(); k = k.Live(); d = d.Live(); st = st.Live(); L = Array.ConvertAll(L, l => l.Live());
         ax.Tap(); ax.Select();
         for (int i = 0; i < 4; i++)
         {
             float x = i == 0 ? .5f : 0;
-            Host.Drag(L[i].gameObject, new Vector3(0, .1f)); Host.Frame();
-            Host.Press(h.gameObject, new Vector3(x, 1)); Host.Frame();
-            Host.Release(h.gameObject, new Vector3(x, -1)); Host.Frame();
+            Host.Drag(L[i].gameObject, new Vector3(0, .1f)); Host.Wait(.5f);
+            Host.Press(st.gameObject, new Vector3(x, 1)); Host.Frame();
+            Host.Release(st.gameObject, new Vector3(x, -1)); Host.Frame();
         }
         Assert.True(L[0].enabled);
         Host.Wait(0.6f);
@@ -300,6 +303,7 @@ public class Levels068_079Tests
         bw.combineWith = ar; bw.combineResult = res;
         var m = r.Add<Animator>("Main", typeof(Level079Sound));
         m.enabled = false; m.Play("End"); Host.AddAnimationEvent(m, "End", 0.5f, "OpenDoor");
+        Host.AddAnimationEvent(m, "End", 0.2f, "PlaySound", AudioClip.Create("Bowstring", 4410, 1, 44100, false));
         m.GetComponent<Level079Sound>().controller = r;
         var h = r.Off("Hand", 0, 2).gameObject.AddComponent<Level079Hand>();
         h.gameObject.AddComponent<Animator>().enabled = false;
@@ -307,12 +311,17 @@ public class Levels068_079Tests
         var b = r.On<Level079Barrel>("Barrel");
         b.bowResultEntity = res; b.bowEntity = bw; b.arrowEntity = ar; b.bow = r.Sprite(null, 0); b.arrow = h.arrow;
         b.hand = h.GetComponent<SpriteRenderer>(); b.starBow = b.starArrow = b.starBarrel = b.starHand = s;
-        r.Play();
+        r = r.Load(); bw = bw.Live(); ar = ar.Live(); res = res.Live(); b = b.Live(); h = h.Live();
+        string heard = "";
+        Application.LogCallback onLog = (text, stack, type) => heard += text + "\n";
+        Application.logMessageReceived += onLog;
         bw.Tap(); ar.Tap(); bw.Select(); b.Tap();
         Assert.True(b.enabled);
         ar.Select(); res.Select(); b.Tap(); Host.Wait(2);
         for (int i = 0; i < 11; i++) { h.Tap(); Host.Wait(0.1f); }
         Host.Wait(1);
+        Application.logMessageReceived -= onLog;
+        Assert.Contains("sound: Bowstring", heard);
         r.AssertCompleted();
     }
 }

@@ -166,7 +166,7 @@ public class Levels080_091Tests
         sc.points = p; sc.figures = Sp(room, 3); sc.door = sc.transform; sc.controller = room;
         var r = room.On<Level086Reset>("Reset", 1, 4);
         r.screen = sc; r.starReset = room.Star();
-        room.Play();
+        room = room.Load(); r = r.Live(); p = System.Array.ConvertAll(p, x => x.Live());
         r.Tap(); Host.Wait(0.6f);
         foreach (int i in new[] { 5, 1, 7, 2, 6 }) p[i].Tap();
         Assert.True(p[4].GetComponent<Collider2D>().enabled);

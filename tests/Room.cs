@@ -75,6 +75,33 @@ public static class Room
         Host.Frame();
     }
 
+    /// <summary>Makes the built room its level's prefab "Levels/LevelNNN" and plays it as a player
+    /// reaches it: GameManager.LoadLevel puts a copy of it in place; then a frame runs.</summary>
+    public static LocationController Load(this LocationController prefab)
+    {
+        GameManager.Instance.currentLocationController = null;
+        Host.AddResource("Levels/Level" + prefab.levelNumber.ToString("000"), prefab.gameObject);
+        prefab.gameObject.SetActive(true);
+        GameManager.Instance.LoadLevel(prefab.levelNumber);
+        Host.Frame();
+        return GameManager.Instance.currentLocationController;
+    }
+
+    /// <summary>The copy, in the room being played, of this part of the room's prefab.</summary>
+    public static T Live<T>(this T part) where T : Component
+    {
+        var path = new System.Collections.Generic.Stack<int>();
+        for (Transform t = part.transform; t.GetComponent<LocationController>() == null; t = t.parent)
+        {
+            int i = 0;
+            while (t.parent.GetChild(i) != t) i++;
+            path.Push(i);
+        }
+        Transform copy = GameManager.Instance.currentLocationController.transform;
+        foreach (int i in path) copy = copy.GetChild(i);
+        return copy.GetComponent<T>();
+    }
+
     public static bool Tap(this Component target, float? x = null, float? y = null) =>
         Host.Tap(target.gameObject, x.HasValue ? new Vector3(x.Value, y ?? 0, 0) : (Vector3?)null);
 

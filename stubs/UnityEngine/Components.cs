@@ -43,7 +43,8 @@ namespace UnityEngine
         internal string state;
         internal float stateTime;
         internal bool playing = true;
-        [NonSerialized] internal List<(string state, float time, string function)> events = new List<(string, float, string)>();
+        // Copied to every instance, as the clip that holds them is shared in Unity.
+        internal List<(string state, float time, string function, object argument)> events = new List<(string, float, string, object)>();
 
         public void Play(string stateName) => PlayInFixedTime(stateName);
 
@@ -68,7 +69,7 @@ namespace UnityEngine
             {
                 if (e.state == current && e.time >= from && e.time < stateTime && state == current && !destroyed)
                 {
-                    foreach (MonoBehaviour b in gameObject.GetComponents<MonoBehaviour>()) b.Send(e.function);
+                    foreach (MonoBehaviour b in gameObject.GetComponents<MonoBehaviour>()) b.Send(e.function, e.argument);
                 }
             }
         }
@@ -83,13 +84,31 @@ namespace UnityEngine
         public void Stop() => isPlaying = false;
     }
 
-    public class Collider2D : Behaviour { }
+    /// <summary>A unit box scaled with its object, never turned.</summary>
+    public class Collider2D : Behaviour
+    {
+        /// <summary>How close the two boxes' centres may come on each axis before they overlap.</summary>
+        internal Vector3 Reach(Collider2D other)
+        {
+            Vector3 a = transform.lossyScale, b = other.transform.lossyScale;
+            return new Vector3(Mathf.Abs(a.x) + Mathf.Abs(b.x), Mathf.Abs(a.y) + Mathf.Abs(b.y)) / 2;
+        }
+
+        /// <summary>Whether this box, with its object at that point, overlaps the other (touching does not).</summary>
+        internal bool Overlaps(Vector3 at, Collider2D other)
+        {
+            Vector3 reach = Reach(other), d = at - other.transform.position;
+            return Mathf.Abs(d.x) < reach.x - 1e-4f && Mathf.Abs(d.y) < reach.y - 1e-4f;
+        }
+    }
 
     public class BoxCollider2D : Collider2D { }
 
     public class PolygonCollider2D : Collider2D { }
 
-    /// <summary>No collisions: forces and gravity move the body each frame unless it is kinematic.</summary>
+    /// <summary>Forces and gravity move the body each frame unless it is kinematic. With an enabled
+    /// collider it stops, on each axis, at the enabled colliders of other objects that it would move
+    /// into (but may leave one it starts inside); no rotation, bounce or friction.</summary>
     public class Rigidbody2D : Component
     {
         public bool isKinematic;
@@ -104,7 +123,25 @@ namespace UnityEngine
             if (isKinematic || !gameObject.activeInHierarchy) { force = Vector2.zero; return; }
             velocity += (new Vector2(0, -9.81f) * gravityScale + force) * deltaTime;
             force = Vector2.zero;
-            transform.position += (Vector3)(velocity * deltaTime);
+            Collider2D own = GetComponent<Collider2D>();
+            var others = new List<Collider2D>();
+            if (own != null && own.enabled)
+                foreach (Collider2D c in Host.All<Collider2D>()) if (c.gameObject != gameObject && c.isActiveAndEnabled) others.Add(c);
+            Vector3 Move(Vector3 from, Vector3 axis, ref float speed)
+            {
+                float step = speed * deltaTime;
+                Vector3 to = from + axis * step;
+                foreach (Collider2D other in others)
+                {
+                    if (own.Overlaps(from, other) || !own.Overlaps(to, other)) continue;
+                    float edge = Vector3.Dot(other.transform.position, axis) - Math.Sign(step) * Vector3.Dot(own.Reach(other), axis);
+                    to += axis * (edge - Vector3.Dot(to, axis));
+                    speed = 0;
+                }
+                return to;
+            }
+            Vector3 position = Move(transform.position, new Vector3(1, 0), ref velocity.x);
+            transform.position = Move(position, Vector3.up, ref velocity.y);
         }
     }
 

@@ -75,8 +75,9 @@ namespace UnityEngine
             for (int i = (int)Math.Ceiling(seconds * 60 - 1e-3); i > 0; i--) Frame();
         }
 
-        /// <summary>A tap: down, up and click, each to the first object from the target up its parents
-        /// that handles it. Hits only an active target with an enabled collider or UI graphic.</summary>
+        /// <summary>A tap: down, up, click and, as the finger lifts, exit, each to the first object from
+        /// the target up its parents that handles it. Hits only an active target with an enabled
+        /// collider or UI graphic.</summary>
         public static bool Tap(GameObject target, Vector3? at = null)
         {
             if (!Hits(target)) return false;
@@ -84,6 +85,7 @@ namespace UnityEngine
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerUpHandler);
             ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerClickHandler);
+            ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerExitHandler);
             Input.down = Input.up = true;
             EndFrame();
             return true;
@@ -102,7 +104,7 @@ namespace UnityEngine
         }
 
         /// <summary>The finger pressed on the target goes up (the up event goes to the pressed object
-        /// even where the finger has moved), then clicks.</summary>
+        /// even where the finger has moved), then clicks, and exit follows as the finger lifts.</summary>
         public static bool Release(GameObject target, Vector3? at = null)
         {
             Finger finger = fingers.Find(f => f.target == target);
@@ -111,6 +113,7 @@ namespace UnityEngine
             if (at.HasValue) Input.mousePosition = finger.data.position = at.Value;
             ExecuteEvents.ExecuteHierarchy(target, finger.data, ExecuteEvents.pointerUpHandler);
             ExecuteEvents.ExecuteHierarchy(target, finger.data, ExecuteEvents.pointerClickHandler);
+            ExecuteEvents.ExecuteHierarchy(target, finger.data, ExecuteEvents.pointerExitHandler);
             Input.up = true;
             EndFrame();
             return true;
@@ -161,9 +164,9 @@ namespace UnityEngine
         public static void AddJavaClass(string name, object statics) => javaClasses[name] = statics;
 
         /// <summary>An animation event: when the animator's state reaches that time, the function is
-        /// called by name on the animator's object.</summary>
-        public static void AddAnimationEvent(Animator animator, string state, float time, string function) =>
-            animator.events.Add((state, time, function));
+        /// called by name on the animator's object, with the argument if it takes one.</summary>
+        public static void AddAnimationEvent(Animator animator, string state, float time, string function, object argument = null) =>
+            animator.events.Add((state, time, function, argument));
 
         /// <summary>An empty scene: every object destroyed; resources, Java classes, time and input cleared.</summary>
         public static void Clear()
@@ -196,7 +199,7 @@ namespace UnityEngine
             return new PointerEventData { position = point, pointerCurrentRaycast = new RaycastResult { gameObject = target } };
         }
 
-        static IEnumerable<T> All<T>() where T : Component =>
+        internal static IEnumerable<T> All<T>() where T : Component =>
             objects.ToArray().SelectMany(o => o.components.OfType<T>()).Where(c => !c.destroyed).ToArray();
 
         static void EndFrame()

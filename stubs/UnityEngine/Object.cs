@@ -74,7 +74,9 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    // As in Unity, a multi-dimensional array is not copied: the copy keeps its own.
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType) ||
+                        f.FieldType.IsArray && f.FieldType.GetArrayRank() > 1) continue;
                     object value = f.GetValue(from);
                     if (value is Object o) f.SetValue(to, Map(o, map));
                     else if (value is Array a)
