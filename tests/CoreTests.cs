@@ -5,15 +5,6 @@ using Xunit;
 
 public class CoreTests
 {
-    static List<string> Logged(Action action)
-    {
-        var lines = new List<string>();
-        Application.LogCallback onLog = (text, stack, type) => lines.Add(text);
-        Application.logMessageReceived += onLog;
-        try { action(); } finally { Application.logMessageReceived -= onLog; }
-        return lines;
-    }
-
     [Fact]
     public void ItemIsPickedUpSelectedAndUsed()
     {
@@ -105,7 +96,7 @@ public class CoreTests
         for (int i = 0; i < 10; i++) pad.Add<Transform>(i.ToString()).localPosition = new Vector3(i, 0, 0);
         room.Play();
 
-        var heard = Logged(() => { pad.Tap(4, 0.2f); pad.Tap(1, 0); });
+        var heard = Room.Logged(() => { pad.Tap(4, 0.2f); pad.Tap(1, 0); });
         Assert.Contains("sound: Error", heard);
         Assert.False(PreferencesManager.Instance.IsLevelCompleted(18));
         pad.Tap(4, 0);
@@ -170,9 +161,9 @@ public class CoreTests
     public void MutedGameIsSilent()
     {
         Room.Begin(8).Play();
-        Assert.Contains("sound: Unlock", Logged(() => AudioManager.Instance.PlaySound("Unlock")));
+        Assert.Contains("sound: Unlock", Room.Logged(() => AudioManager.Instance.PlaySound("Unlock")));
         PreferencesManager.Instance.SetMute(true);
-        Assert.Empty(Logged(() =>
+        Assert.Empty(Room.Logged(() =>
         {
             AudioManager.Instance.PlaySound("Unlock");
             AudioManager.Instance.PlaySound(AudioManager.Instance.sounds[0]);

@@ -102,7 +102,7 @@ public class Levels008_019Tests
         l.controller = r; l.cardEntity = c; l.codeLock = l.transform; l.starCard = p.starCard; l.starLock = r.Star();
         Input.acceleration = new Vector3(0, 0, -1);
         r.Play();
-        for (int i = 1; i <= 120; i++) { Input.acceleration = new Vector3(0, -Mathf.Sin(i / 76.4f), -Mathf.Cos(i / 76.4f)); Host.Frame(); }
+        Room.TiltSlowly();
         Assert.True(p.enabled);
         Input.acceleration = new Vector3(2, -1, 0); Host.Frame(); Host.Wait(1.1f);
         c.Tap(); c.Select(); l.Tap(); Host.Wait(2.2f);

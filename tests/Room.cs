@@ -68,6 +68,23 @@ public static class Room
         return stars;
     }
 
+    /// <summary>Turns the phone slowly, over two seconds, from lying flat to standing upright: a
+    /// tilt, not a shake.</summary>
+    public static void TiltSlowly()
+    {
+        for (int i = 1; i <= 120; i++) { Input.acceleration = new Vector3(0, -Mathf.Sin(i / 76.4f), -Mathf.Cos(i / 76.4f)); Host.Frame(); }
+    }
+
+    /// <summary>The lines logged while the action runs, sounds heard among them.</summary>
+    public static System.Collections.Generic.List<string> Logged(Action action)
+    {
+        var lines = new System.Collections.Generic.List<string>();
+        Application.LogCallback onLog = (text, stack, type) => lines.Add(text);
+        Application.logMessageReceived += onLog;
+        try { action(); } finally { Application.logMessageReceived -= onLog; }
+        return lines;
+    }
+
     /// <summary>Activates the room and runs its first frame.</summary>
     public static void Play(this LocationController room)
     {
