@@ -171,10 +171,11 @@ public class UIManager : MonoBehaviour
                 }
             }
 
-            // The dim overlay fades in only when it is not already active, so stacked windows
-            // share one fade to 0.7 alpha.
-            if (!windowsBlackHover.gameObject.activeSelf)
+            // The dim overlay fades in only when no window is open (it may still be fading out),
+            // so stacked windows share one fade to 0.7 alpha.
+            if (!windowsBlackHover.gameObject.activeSelf || windowsStack.Count == 0)
             {
+                windowsBlackHover.DOKill();
                 windowsBlackHover.gameObject.SetActive(true);
                 windowsBlackHover.DOFade(0.7f, 0.5f);
             }

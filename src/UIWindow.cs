@@ -18,8 +18,8 @@ public class UIWindow : UIWidget {
     }
 
     public override void Hide() {
-        // visible stays true until the 0.5 s fade finishes, so a Show during the fade can be
-        // undone when this callback deactivates the object and clears visible.
+        // visible stays true until the 0.5 s fade finishes; a Show during the fade kills it, so
+        // this callback does not run then.
         GetCanvas().DOFade(0f, 0.5f).OnComplete(() => {
             gameObject.SetActive(false);
             visible = false;
@@ -30,6 +30,7 @@ public class UIWindow : UIWidget {
         gameObject.SetActive(true);
         visible = true;
 
+        GetCanvas().DOKill();
         GetCanvas().DOFade(1f, 0.5f);
     }
 

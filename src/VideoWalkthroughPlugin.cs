@@ -7,10 +7,10 @@ public class VideoWalkthroughPlugin
 		// Failures, such as a missing Java class off Android, are logged instead of thrown.
 		try
 		{
-			AndroidJavaClass unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject activity = unityClass.GetStatic<AndroidJavaObject>("currentActivity");
+			using AndroidJavaClass unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			using AndroidJavaObject activity = unityClass.GetStatic<AndroidJavaObject>("currentActivity");
 
-			AndroidJavaClass pluginClass = new AndroidJavaClass("com.cysario.walkthrough.VideoWalkthroughPlugin");
+			using AndroidJavaClass pluginClass = new AndroidJavaClass("com.cysario.walkthrough.VideoWalkthroughPlugin");
 			// The static Java method receives the current activity and the url.
 			pluginClass.CallStatic("ShowWalkthrough", activity, url);
 		}

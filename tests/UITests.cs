@@ -64,6 +64,16 @@ public class UITests
         Host.Wait(0.5f);
         Assert.Null(ui.GetCurrentWindow());
         Assert.False(help.gameObject.activeSelf || ui.windowsBlackHover.gameObject.activeSelf);
+
+        // Shown again while its fade-out still runs, a window and the dim stay.
+        ui.ShowWindow(UIManager.WIDGET_HELP_WINDOW); Host.Wait(0.5f);
+        ui.ShowWindow(UIManager.WIDGET_PAUSE_WINDOW); Host.Wait(0.2f);
+        ui.CloseWindow(); Host.Wait(0.5f);
+        Assert.True(help.visible && help.gameObject.activeSelf);
+        ui.CloseWindow(); Host.Wait(0.2f);
+        ui.ShowWindow(UIManager.WIDGET_HELP_WINDOW); Host.Wait(0.5f);
+        Assert.True(help.gameObject.activeSelf && ui.windowsBlackHover.gameObject.activeSelf);
+        Assert.Equal(0.7f, ui.windowsBlackHover.color.a);
     }
 
     [Fact]

@@ -5,9 +5,12 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         internal object instance;
+
+        /// <summary>Off a device there is no Java reference to release.</summary>
+        public void Dispose() { }
 
         public AndroidJavaObject(string className, params object[] args) { }
 
