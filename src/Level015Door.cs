@@ -11,6 +11,7 @@ public class Level015Door : MonoBehaviour, IPointerClickHandler {
   public void OnPointerClick(PointerEventData eventData) {
     InventoryCell cell = InventoryController.Instance.GetSelectedCell();
     if (cell != null && cell.GetEntity().Equals(keyEntity)) {
+      GetComponent<Collider2D>().enabled = false;
       // Scales to 150 then back to 100 while the key moves and rotates over 0.8 seconds.
       keyEntity.transform.DOScale(150, 0.5f).OnComplete(() => {
         keyEntity.transform.DOScale(100, 0.3f);
@@ -21,7 +22,6 @@ public class Level015Door : MonoBehaviour, IPointerClickHandler {
         AudioManager.Instance.PlaySound("Unlock");
         keyEntity.Use();
         controller.CompleteLevel();
-        GetComponent<Collider2D>().enabled = false;
         enabled = false;
       });
     }

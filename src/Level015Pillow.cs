@@ -19,6 +19,8 @@ public class Level015Pillow : MonoBehaviour, IPointerClickHandler {
   public void OnPointerClick(PointerEventData eventData) {
     InventoryCell cell = InventoryController.Instance.GetSelectedCell();
     if (cell != null && cell.GetEntity().Equals(knifeEntity)) {
+      // Disabled at once, so a second click cannot restart the cut.
+      GetComponent<Collider2D>().enabled = false;
       // Same scale pulse as the door key: up to 150, then back to 100.
       knifeEntity.transform.DOScale(150, 0.5f).OnComplete(() => {
         knifeEntity.transform.DOScale(100, 0.3f);
@@ -35,8 +37,6 @@ public class Level015Pillow : MonoBehaviour, IPointerClickHandler {
           // mid-animation.
           keyEntity.GetComponent<Collider2D>().enabled = true;
         });
-        // Disabled right after the first move, so a second click cannot restart the cut.
-        GetComponent<Collider2D>().enabled = false;
       });
     }
   }

@@ -164,8 +164,10 @@ public class Levels008_019Tests
         r.Play();
         p.knifeEntity.Tap(); p.knifeEntity.Select(); d.Tap();
         Assert.NotNull(p.knifeEntity.GetCell());
-        p.Tap(); Host.Wait(1.7f);
-        p.keyEntity.Tap(); p.keyEntity.Select(); d.Tap(); Host.Wait(0.9f);
+        var heard = Room.Logged(() => { p.Tap(); Host.Wait(0.4f); p.Tap(); Host.Wait(1.7f); });
+        Assert.Single(heard, line => line == "sound: CottonRip");
+        p.keyEntity.Tap(); p.keyEntity.Select(); d.Tap(); Host.Wait(0.4f);
+        Assert.False(d.Tap()); Host.Wait(0.5f);
         r.AssertCompleted();
     }
 
