@@ -25,6 +25,9 @@ public class Level024Apples : MonoBehaviour, IPointerClickHandler {
 	public void OnPointerClick (PointerEventData eventData){
 		InventoryCell cell = InventoryController.Instance.GetSelectedCell ();
 		if (cell != null && cell.GetEntity ().Equals(knifeEntity)) {
+			// Turned off at once, so repeated taps during the animation cannot start the sequence
+			// again.
+			GetComponent<Collider2D> ().enabled = false;
 			// Scale values of 150 and 100 assume the item sits at a base scale of 100 in the
 			// inventory.
 			knifeEntity.transform.DOScale (150, 0.5f).OnComplete (()=>{
@@ -49,9 +52,6 @@ public class Level024Apples : MonoBehaviour, IPointerClickHandler {
 					starApple.StartShow();
 					knifeEntity.Use ();
 				});
-				// Turned off inside the callback, so repeated taps during the first 0.8 s can
-				// start the sequence again.
-				GetComponent<Collider2D> ().enabled = false;
 			});
 		}
 	}

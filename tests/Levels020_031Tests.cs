@@ -188,8 +188,14 @@ public class Levels020_031Tests
         r.Play();
         n.Tap();
         n.Select();
-        a.Tap();
-        Host.Wait(1.7f);
+        var heard = Room.Logged(() =>
+        {
+            a.Tap();
+            Host.Wait(0.4f);
+            a.Tap();
+            Host.Wait(1.7f);
+        });
+        Assert.Single(heard, line => line == "sound: CottonRip");
         e.Tap();
         e.Select();
         y.Tap();
