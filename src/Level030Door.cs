@@ -26,6 +26,8 @@ public class Level030Door : MonoBehaviour, IPointerClickHandler
         InventoryCell cell = InventoryController.Instance.GetSelectedCell();
         if (cell != null && cell.GetEntity().Equals(keyEntity))
         {
+            // Disabling the collider as the key starts to move stops a second unlock.
+            GetComponent<Collider2D>().enabled = false;
             // Tutorial hints are cleared before the animation starts.
             TutorialController.Instance.Reset();
             // The key grows to 150 and then settles at 100 over 0.8 s in total, matching the move.
@@ -36,8 +38,6 @@ public class Level030Door : MonoBehaviour, IPointerClickHandler
             keyEntity.transform.DOMove(new Vector2(transform.position.x + 0.2f, transform.position.y - 0.2f), 0.8f).OnComplete(() => {
                 AudioManager.Instance.PlaySound("Unlock");
                 keyEntity.Use();
-                // Disabling the collider after the key lands stops a second unlock.
-                GetComponent<Collider2D>().enabled = false;
                 // A 0.3 s pause after the unlock sound comes before completion.
                 Invoke("OpenThisDoor", 0.3f);
             });

@@ -421,7 +421,9 @@ public class Levels020_031Tests
         k.Tap();
         k.Select();
         d.Tap();
-        Host.Wait(1.2f);
+        Host.Wait(0.4f);
+        Assert.False(d.Tap());
+        Host.Wait(0.8f);
         r.AssertCompleted();
     }
 
