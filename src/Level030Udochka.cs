@@ -38,9 +38,9 @@ public class Level030Udochka : MonoBehaviour, IPointerClickHandler
             {
                 // Nibble delay is random between 1 and 3.6 seconds, picked before the cast tween.
                 timeToNibble = Random.Range(1, 3.6f);
+                inWater = true;
                 transform.DOLocalMoveY(-1.37f, 0.5f).OnComplete(() => {
                     AudioManager.Instance.PlaySound("Water");
-                    inWater = true;
                     Invoke("Nibble", timeToNibble);
                 });
             }
