@@ -18,6 +18,7 @@ public class Level021Box : MonoBehaviour, IPointerClickHandler {
   public void OnPointerClick(PointerEventData eventData) {
     InventoryCell cell = InventoryController.Instance.GetSelectedCell();
     if (cell != null && cell.GetEntity().Equals(knife)) {
+      enabled = false;
       knife.transform.DOScale(150, 0.5f).OnComplete(() => {
         knife.transform.DOScale(100, 0.3f);
       });
@@ -35,7 +36,6 @@ public class Level021Box : MonoBehaviour, IPointerClickHandler {
             buttonEntity.GetComponent<Collider2D>().enabled = true;
           });
         });
-        enabled = false;
       });
     }
   }

@@ -83,8 +83,14 @@ public class Levels020_031Tests
         Input.acceleration = new Vector3(0, 0.5f, 0);
         Host.Wait(0.6f);
         n.Select();
-        b.Tap();
-        Host.Wait(1.8f);
+        var heard = Room.Logged(() =>
+        {
+            b.Tap();
+            Host.Wait(0.2f);
+            b.Tap();
+            Host.Wait(1.8f);
+        });
+        Assert.Single(heard, line => line == "sound: CottonRip");
         e.Tap();
         g.Tap();
         Assert.True(g.isUsed);
