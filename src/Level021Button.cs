@@ -35,6 +35,7 @@ public class Level021Button : MonoBehaviour, IPointerDownHandler, IPointerUpHand
     } else {
       // Reached also when isUsed is set but centerButton is null.
       centerButton.DOColor(Color.gray, 0.3f);
+      CancelInvoke("DeactiveButton");
       IsPressed = true;
       btnController.CheckButtons();
       AudioManager.Instance.PlaySound("Tap");
