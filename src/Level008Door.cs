@@ -15,6 +15,7 @@ public class Level008Door : MonoBehaviour, IPointerClickHandler
         {
             if (cell.GetEntity().Equals(keyEntity))
             {
+                enabled = false;
 				// The hint star is completed and the tutorial reset as soon as the right key is
 				// chosen, before the animation starts.
 				star.Complete();
@@ -31,7 +32,6 @@ public class Level008Door : MonoBehaviour, IPointerClickHandler
                     AudioManager.Instance.PlaySound("Unlock");
 					keyEntity.Use();
                     controller.CompleteLevel();
-                    enabled = false;
                     
                 });
 

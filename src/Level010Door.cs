@@ -25,6 +25,9 @@ public class Level010Door : MonoBehaviour, IPointerClickHandler
         {
             if (cell.GetEntity().Equals(keyEntity))
             {
+                // This door's collider is turned off as the key starts to move, so it can't take a
+                // second tap.
+                GetComponent<Collider2D>().enabled = false;
 				starDoor.Complete();
 				TutorialController.Instance.Reset();
                 keyEntity.transform.DOScale(150, 0.5f).OnComplete(() =>
@@ -32,13 +35,10 @@ public class Level010Door : MonoBehaviour, IPointerClickHandler
                     keyEntity.transform.DOScale(100, 0.3f);
                 });
                 keyEntity.transform.DORotate(new Vector3(0,0,-70), 0.8f);
-                // When the move ends, this door's collider is turned off so it can't take a second
-                // tap.
                 keyEntity.transform.DOMove(new Vector2(transform.position.x + 0.2f, transform.position.y - 0.2f), 0.8f).OnComplete(()=>
                 {
                     AudioManager.Instance.PlaySound("Unlock");
                     keyEntity.Use();
-                    GetComponent<Collider2D>().enabled = false;
                     // Completing the level is delayed 0.3 s so the unlock sound plays first.
                     // Invoke looks the method up by name, so renaming OpenThisDoor breaks this
                     // call.

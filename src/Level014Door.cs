@@ -7,8 +7,8 @@ public class Level014Door : MonoBehaviour , IPointerClickHandler
     public LocationController controller;
     public Entity keyEntity;
     /// <summary>
-    /// The key lands 0.6 right and 0.4 below the door's pivot. The door's collider stays enabled
-    /// during the animation.
+    /// The key lands 0.6 right and 0.4 below the door's pivot. The door's collider is turned off
+    /// as the animation starts.
     /// </summary>
     public void OnPointerClick(PointerEventData eventData)
     {
@@ -18,6 +18,7 @@ public class Level014Door : MonoBehaviour , IPointerClickHandler
         {
             if(cell.GetEntity().Equals(keyEntity))
             {
+                GetComponent<Collider2D>().enabled = false;
                 keyEntity.transform.DOScale(150, 0.5f).OnComplete(() =>
                 {
                     keyEntity.transform.DOScale(100, 0.3f);
