@@ -16,7 +16,7 @@ public class Level018Circle : MonoBehaviour, IPointerClickHandler {
   public void OnPointerClick(PointerEventData eventData) {
     GetComponent<Collider2D>().enabled = false;
     // Takes the current z so each turn adds to where the ring is, not to the start.
-    angleRotate = (int) transform.eulerAngles.z;
+    angleRotate = (int) (transform.eulerAngles.z + 0.5f);
     AudioManager.Instance.PlaySound("Tap");
     transform.DORotate(new Vector3(0, 0, angleRotate - angle), 0.2f, RotateMode.FastBeyond360).OnComplete(() => {
       GetComponent<Collider2D>().enabled = true;
