@@ -11,9 +11,6 @@ public class Level028Door : MonoBehaviour, IPointerClickHandler {
 	public SpriteRenderer darkness;
 
 	void Start () {
-		// Replaces any existing onPickup with a fresh event, dropping handlers other scripts added
-		// earlier.
-		keyEntity.onPickup = new EngineEvent ();
 		keyEntity.onPickup.AddAction (() => {
 			lamp.enabled = false;
 			// Clears the lamp light vector before hiding, so the material is left unlit.
