@@ -13,6 +13,7 @@ public class Level065SquareController : MonoBehaviour
     /// </summary>
     public void CheckSquares()
     {
+        CancelInvoke("OpenDoor");
         for (int i = 0; i < squares.Length; i++)
         {
             if (!squares[i].IsActive())

@@ -258,7 +258,10 @@ public class Levels056_067Tests
         t.knifeEntity = k; t.starKnife = r.Star(); t.starCutBorder = r.Star();
         r.Play();
         k.Tap(); k.Select(); t.Tap(); Host.Wait(1.7f);
-        c.squares[1].Tap(); c.squares[1].Tap(); c.squares[0].Tap(); c.squares[2].Tap(); Host.Wait(.4f);
+        c.squares[1].Tap(); c.squares[1].Tap(); c.squares[0].Tap(); c.squares[2].Tap(); Host.Wait(.1f);
+        c.squares[0].Tap(); Host.Wait(.4f);
+        Assert.False(PreferencesManager.Instance.IsLevelCompleted(65));
+        c.squares[0].Tap(); Host.Wait(.4f);
         r.AssertCompleted();
     }
 
