@@ -23,6 +23,7 @@ public class Level063Lock : MonoBehaviour, IPointerClickHandler
         // different entity.
         if (selectedCell != null && selectedCell.GetEntity().Equals(keyEntity))
         {
+            GetComponent<Collider2D>().enabled = false;
             // The key grows to 150, then settles at 90 while it moves into the keyhole.
             keyEntity.transform.DOScale(150, 0.5f).OnComplete(
                 () =>

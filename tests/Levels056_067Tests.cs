@@ -206,7 +206,8 @@ public class Levels056_067Tests
         Host.Drag(p.gameObject, Vector3.down);
         bk.Tap(); bk.Select(); s.Tap(); Host.Wait(1);
         Assert.NotNull(bk.GetCell());
-        b.Tap(); Host.Wait(1.4f);
+        b.Tap(); Host.Wait(.3f);
+        Assert.False(b.Tap()); Host.Wait(1.1f);
         sk.Tap(); sk.Select(); s.Tap(); Host.Wait(1.4f);
         gk.Tap(); gk.Select(); g.Tap(); Host.Wait(2.2f);
         r.AssertCompleted();
