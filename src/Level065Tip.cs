@@ -24,6 +24,7 @@ public class Level065Tip : MonoBehaviour, IPointerClickHandler
         var selectedCell = InventoryController.Instance.GetSelectedCell();
         if (selectedCell != null && selectedCell.GetEntity().Equals(knifeEntity))
         {
+            GetComponent<Collider2D>().enabled = false;
             starCutBorder.Complete();
             knifeEntity.transform.DOScale(150, 0.5f).OnComplete(
                 () =>
@@ -46,7 +47,6 @@ public class Level065Tip : MonoBehaviour, IPointerClickHandler
                         }).OnComplete(() =>
                         {
                             knifeEntity.Use();
-                            GetComponent<Collider2D>().enabled = false;
                             this.enabled = false;
                         });
                 });
