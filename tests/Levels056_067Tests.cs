@@ -309,9 +309,12 @@ public class Levels056_067Tests
         var bt = r.On<Level067Button>("Bt", 1, 3);
         bt.gloveWithAcid = ga; bt.acidOnDoor = r.Sprite(null, 0); bt.panel = r.Sprite();
         bt.door = r.Sprite().transform; bt.controller = r; bt.starButton = r.Star();
+        Input.acceleration = new Vector3(0, 0, -1);
         r.Play();
         g.Tap(); bt.Tap();
         Assert.True(bt.enabled);
+        Room.TiltSlowly();
+        Assert.True(s.enabled);
         Tilt(2, .02f); Host.Wait(.8f);
         Host.Drag(s.gameObject, Vector3.up * 2); Host.Wait(.6f);
         g.Select(); x.Tap(); ga.Select(); bt.Tap(); Host.Wait(1.7f);
