@@ -32,6 +32,8 @@ public class Level060Stair : MonoBehaviour, IPointerClickHandler {
 		InventoryCell selectedCell = InventoryController.Instance.GetSelectedCell();
 		if (selectedCell != null && selectedCell.GetEntity().Equals(sawResultEntity))
         {	
+			// Disabling here stops further clicks from replaying the sequence.
+			enabled = false;
 			starStick.Complete();
 			sawResultEntity.transform.DOScale(150, 0.5f).OnComplete(delegate {
 				sawResultEntity.transform.DOScale(100, 0.3f);
@@ -50,8 +52,6 @@ public class Level060Stair : MonoBehaviour, IPointerClickHandler {
 											GetComponent<Entity>().PushToInventory(false);
 											});
             });
-			// Disabling here stops further clicks from replaying the sequence.
-			enabled = false;
         });}
 	}
 }
