@@ -38,8 +38,8 @@ public class Level057Note : MonoBehaviour, IPointerClickHandler
         aSource.clip = clip;
         aSource.pitch = pitch;
         aSource.Play();
-        // Destruction is timed on the clip's length and does not scale with pitch.
-        Destroy(tempGO, clip.length);
+        // Destruction is timed on the clip's length at this pitch, so a lower note is not cut off.
+        Destroy(tempGO, clip.length / Mathf.Abs(pitch));
         return aSource;
     }
 }
