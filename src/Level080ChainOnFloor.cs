@@ -34,6 +34,7 @@ public class Level080ChainOnFloor : MonoBehaviour, IPointerClickHandler
         InventoryCell SelectedCell = InventoryController.Instance.GetSelectedCell ();
         if (SelectedCell != null && SelectedCell.GetEntity ().Equals (hookEntity))
         {
+            GetComponent <Collider2D>().enabled = false;
             // The hook scale pulses 150 then 80 while it rotates and moves for 0.8 s toward the
             // chain.
             hookEntity.transform.DOScale (150f, 0.5f).OnComplete (delegate
@@ -45,7 +46,6 @@ public class Level080ChainOnFloor : MonoBehaviour, IPointerClickHandler
             {
                 // The floor chain only disappears once the hook has arrived, and the new chain is
                 // clickable only after it is fully visible.
-                GetComponent <Collider2D>().enabled = false;
                 GetComponent <SpriteRenderer>().DOFade (0f, 0.7f);
                 chainEntity.DOFade (1f, 0.5f).OnComplete (delegate
                 {

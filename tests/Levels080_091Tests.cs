@@ -37,7 +37,9 @@ public class Levels080_091Tests
         var w = room.On<Level080Weight>("Weight", 1, 2, -1.4f);
         w.weightOnChain = w0; w.chain = c; w.starWeight = s[4];
         room.Play();
-        hook.Tap(); hook.Select(); f.Tap(); Host.Wait(1.4f);
+        hook.Tap(); hook.Select(); f.Tap(); Host.Wait(0.4f);
+        Assert.False(f.Tap());
+        Host.Wait(1f);
         Host.Drag(w.gameObject, w0.transform.position); Host.Wait(0.6f);
         Assert.Equal(0, w0.color.a);
         ch.Tap(); ch.Select(); c.Tap(); Host.Wait(0.6f);
