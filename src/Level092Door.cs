@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// Level 92 door: the key item opens it. There is no used-flag, so it relies on the key leaving the
-/// inventory after Use.
+/// Level 92 door: the key item opens it. There is no used-flag: its collider goes off as the key
+/// starts to move.
 /// </summary>
 public class Level092Door : MonoBehaviour, IPointerClickHandler
 {
@@ -23,6 +23,7 @@ public class Level092Door : MonoBehaviour, IPointerClickHandler
 
         if (cell != null && cell.GetEntity().Equals(keyEntity))
         {
+            GetComponent<Collider2D>().enabled = false;
             // Negative scale mirrors the key sprite while it grows to 150 and settles at 100.
             keyEntity.transform.DOScale(-150, 0.5f).OnComplete(() =>
             {
