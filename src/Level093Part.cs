@@ -21,14 +21,14 @@ public class Level093Part : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        prePos = transform.position;
+        prePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         star.Complete();
     }
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        // The release point is in world space; prePos is the block centre, so the swipe is
-        // measured from the block, not from the touch point.
+        // The release point is in world space, as is prePos, the touch point, so the swipe is
+        // measured from where the finger went down.
         Vector2 currentPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         if (Vector2.Distance(prePos, currentPos) > 0.2f)
