@@ -43,7 +43,7 @@ public class Level097Projector : MonoBehaviour, IPointerClickHandler
             ray.DOFade(1, 0.5f);
         }
         // Restarts the Numbers state from its beginning on layer 0.
-        numbers.PlayInFixedTime("Numbers", 0, float.NegativeInfinity);
+        numbers.PlayInFixedTime("Numbers", 0, 0f);
         Invoke("ActiveCollider", 2);
     }
 
