@@ -71,7 +71,7 @@ public class Level099CellController : MonoBehaviour {
     {
         for (int i = 0; i < cells.Length; i++)
         {
-            if(cells[i].IsValidPart() == false)
+            if(cells[i].currentPart == null || cells[i].IsValidPart() == false)
             {
                 break;
             }
