@@ -95,6 +95,10 @@ public class Level099CellController : MonoBehaviour {
         AudioManager.Instance.PlaySound("Tap");
         for (int i = 0; i < cells.Length; i++)
         {
+            if (cells[i].currentPart != null)
+            {
+                cells[i].currentPart.transform.DOKill();
+            }
             cells[i].Restart();
         }
     }

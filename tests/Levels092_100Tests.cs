@@ -228,13 +228,22 @@ public class Levels092_100Tests
         (b.field, b.door, b.cellController, b.controller, b.star) = (f.transform, r.Add<Transform>(), f, r, r.Star());
         (f.reset, f.cells, f.button, f.part15) = (f.On<Level099Reset>(), cs, b, f.Sprite(null, 0));
         Off(f.reset);
+        f.reset.cellController = f;
         r.Play();
         b.Tap();
         Host.Wait(0.6f);
         var a = cs[0].currentPart;
         a.Tap();
         Assert.Same(a, cs[0].currentPart);
-        cs[15].currentPart.Tap();
+        // Reset while a tile is still sliding: it goes back to its start cell, where the game holds it.
+        var q = cs[15].currentPart;
+        q.Tap();
+        Host.Wait(0.2f);
+        f.reset.Tap();
+        Host.Wait(0.6f);
+        Assert.Same(q, cs[15].currentPart);
+        Assert.Equal(V(3, -3), q.transform.localPosition);
+        q.Tap();
         Host.Wait(3.6f);
         r.AssertCompleted();
     }
