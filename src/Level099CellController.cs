@@ -71,7 +71,7 @@ public class Level099CellController : MonoBehaviour {
     {
         for (int i = 0; i < cells.Length; i++)
         {
-            if(cells[i].IsValidPart() == false)
+            if(cells[i].currentPart == null || cells[i].IsValidPart() == false)
             {
                 break;
             }
@@ -95,6 +95,10 @@ public class Level099CellController : MonoBehaviour {
         AudioManager.Instance.PlaySound("Tap");
         for (int i = 0; i < cells.Length; i++)
         {
+            if (cells[i].currentPart != null)
+            {
+                cells[i].currentPart.transform.DOKill();
+            }
             cells[i].Restart();
         }
     }

@@ -83,8 +83,14 @@ public class Levels020_031Tests
         Input.acceleration = new Vector3(0, 0.5f, 0);
         Host.Wait(0.6f);
         n.Select();
-        b.Tap();
-        Host.Wait(1.8f);
+        var heard = Room.Logged(() =>
+        {
+            b.Tap();
+            Host.Wait(0.2f);
+            b.Tap();
+            Host.Wait(1.8f);
+        });
+        Assert.Single(heard, line => line == "sound: CottonRip");
         e.Tap();
         g.Tap();
         Assert.True(g.isUsed);
@@ -188,8 +194,14 @@ public class Levels020_031Tests
         r.Play();
         n.Tap();
         n.Select();
-        a.Tap();
-        Host.Wait(1.7f);
+        var heard = Room.Logged(() =>
+        {
+            a.Tap();
+            Host.Wait(0.4f);
+            a.Tap();
+            Host.Wait(1.7f);
+        });
+        Assert.Single(heard, line => line == "sound: CottonRip");
         e.Tap();
         e.Select();
         y.Tap();
@@ -415,7 +427,9 @@ public class Levels020_031Tests
         k.Tap();
         k.Select();
         d.Tap();
-        Host.Wait(1.2f);
+        Host.Wait(0.4f);
+        Assert.False(d.Tap());
+        Host.Wait(0.8f);
         r.AssertCompleted();
     }
 

@@ -206,7 +206,8 @@ public class Levels056_067Tests
         Host.Drag(p.gameObject, Vector3.down);
         bk.Tap(); bk.Select(); s.Tap(); Host.Wait(1);
         Assert.NotNull(bk.GetCell());
-        b.Tap(); Host.Wait(1.4f);
+        b.Tap(); Host.Wait(.3f);
+        Assert.False(b.Tap()); Host.Wait(1.1f);
         sk.Tap(); sk.Select(); s.Tap(); Host.Wait(1.4f);
         gk.Tap(); gk.Select(); g.Tap(); Host.Wait(2.2f);
         r.AssertCompleted();
@@ -257,8 +258,13 @@ public class Levels056_067Tests
         var t = r.On<Level065Tip>("T", 0, 3);
         t.knifeEntity = k; t.starKnife = r.Star(); t.starCutBorder = r.Star();
         r.Play();
-        k.Tap(); k.Select(); t.Tap(); Host.Wait(1.7f);
-        c.squares[1].Tap(); c.squares[1].Tap(); c.squares[0].Tap(); c.squares[2].Tap(); Host.Wait(.4f);
+        k.Tap(); k.Select();
+        var log = Room.Logged(() => { t.Tap(); Host.Wait(.3f); t.Tap(); Host.Wait(1.7f); });
+        Assert.Single(log, l => l == "sound: CottonRip");
+        c.squares[1].Tap(); c.squares[1].Tap(); c.squares[0].Tap(); c.squares[2].Tap(); Host.Wait(.1f);
+        c.squares[0].Tap(); Host.Wait(.4f);
+        Assert.False(PreferencesManager.Instance.IsLevelCompleted(65));
+        c.squares[0].Tap(); Host.Wait(.4f);
         r.AssertCompleted();
     }
 
@@ -303,9 +309,12 @@ public class Levels056_067Tests
         var bt = r.On<Level067Button>("Bt", 1, 3);
         bt.gloveWithAcid = ga; bt.acidOnDoor = r.Sprite(null, 0); bt.panel = r.Sprite();
         bt.door = r.Sprite().transform; bt.controller = r; bt.starButton = r.Star();
+        Input.acceleration = new Vector3(0, 0, -1);
         r.Play();
         g.Tap(); bt.Tap();
         Assert.True(bt.enabled);
+        Room.TiltSlowly();
+        Assert.True(s.enabled);
         Tilt(2, .02f); Host.Wait(.8f);
         Host.Drag(s.gameObject, Vector3.up * 2); Host.Wait(.6f);
         g.Select(); x.Tap(); ga.Select(); bt.Tap(); Host.Wait(1.7f);
