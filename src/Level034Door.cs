@@ -15,6 +15,7 @@ public class Level034Door : MonoBehaviour, IPointerClickHandler
         InventoryCell cell = InventoryController.Instance.GetSelectedCell();
         if (cell != null && cell.GetEntity().Equals(keyEntity))
         {
+            GetComponent<Collider2D>().enabled = false;
             keyEntity.transform.DOScale(150, 0.5f).OnComplete(() => {
                 keyEntity.transform.DOScale(100, 0.3f);
             });
@@ -22,8 +23,6 @@ public class Level034Door : MonoBehaviour, IPointerClickHandler
             keyEntity.transform.DOMove(new Vector2(transform.position.x + 0.7f, transform.position.y - 0.4f), 0.8f).OnComplete(() => {
                 AudioManager.Instance.PlaySound("Unlock");
                 keyEntity.Use();
-                // The collider stays enabled, so a new click during the animation can run this
-                // again.
                 Invoke("OpenThisDoor", 0.3f);
             });
         }

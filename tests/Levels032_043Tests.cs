@@ -120,7 +120,9 @@ public class Levels032_043Tests
         Host.Wait(.6f);
         ke.Select();
         d.Tap();
-        Host.Wait(1.2f);
+        Host.Wait(.3f);
+        Assert.False(d.Tap());
+        Host.Wait(.9f);
         r.AssertCompleted();
     }
 
