@@ -13,7 +13,7 @@ public class Level037Part : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     {
         if (partsController.isActive)
         {
-            prePos = transform.position;
+            prePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
     }
 

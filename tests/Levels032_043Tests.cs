@@ -208,6 +208,9 @@ public class Levels032_043Tests
         Swipe(m, 1, 0);
         Assert.Equal(0, m.transform.position.x);
         Swipe(v, 0, 1);
+        Host.Tap(m.gameObject, m.transform.position + new Vector3(.27f, 0));
+        Host.Wait(.4f);
+        Assert.Equal(0, m.transform.position.x);
         for (int i = 0; i < 3; i++) Swipe(m, 1, 0);
         Host.Wait(2.1f);
         r.AssertCompleted();
