@@ -40,6 +40,7 @@ public class Level037Part : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     private void MoveItem(float angle)
     {
+        transform.DOKill(true);
         AudioManager.Instance.PlaySound("Tap");
         // Vertical parts move only up or down and horizontal parts only left or right; each step
         // is 0.54 units, one grid cell.

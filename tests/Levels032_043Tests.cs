@@ -211,6 +211,9 @@ public class Levels032_043Tests
         Host.Tap(m.gameObject, m.transform.position + new Vector3(.27f, 0));
         Host.Wait(.4f);
         Assert.Equal(0, m.transform.position.x);
+        for (int i = 0; i < 2; i++) Host.Drag(m.gameObject, m.transform.position + new Vector3(1, 0), .1f);
+        Host.Wait(.4f);
+        Assert.Equal(1.08, m.transform.position.x, 3);
         for (int i = 0; i < 3; i++) Swipe(m, 1, 0);
         Host.Wait(2.1f);
         r.AssertCompleted();
