@@ -21,7 +21,7 @@ public class Level041RoundsController : MonoBehaviour {
             {
                 break;
             }
-            else if(i == rounds.Length - 1)
+            else if(i == rounds.Length - 1 && enabled)
             {
                 OpenDoor();
             }

@@ -370,7 +370,7 @@ public class Levels032_043Tests
         c.rounds[0].Tap();
         Assert.False(c.rounds[0].Tap());
         foreach (var o in c.rounds) o.Tap();
-        Host.Wait(2.3f);
+        Assert.Single(Room.Logged(() => Host.Wait(2.3f)), "sound: OpeningShutters");
         r.AssertCompleted();
     }
 
