@@ -23,6 +23,7 @@ public class Level032Light : MonoBehaviour, IPointerClickHandler
         InventoryCell cell = InventoryController.Instance.GetSelectedCell();
         if(cell != null && cell.GetEntity().Equals(batteryEntity))
         {
+            enabled = false;
             starLight.Complete();
             // Battery grows to 150 and then shrinks to 45, its final size in the slot.
             batteryEntity.transform.DOScale(150, 0.5f).OnComplete(() => {
@@ -35,9 +36,6 @@ public class Level032Light : MonoBehaviour, IPointerClickHandler
                 AudioManager.Instance.PlaySound("AxeHit");
                 batteryEntity.Use();
                 light.DOFade(1, 0.5f).SetDelay(0.1f);
-                // The component is disabled only after the animation, so clicks during it run this
-                // handler again.
-                enabled = false;
             });
         }
         else
