@@ -32,6 +32,9 @@ public class Level054Lock : MonoBehaviour, IPointerClickHandler {
         // A click with no selected cell, or with any other item selected, does nothing.
         if (cell != null && cell.GetEntity().Equals(keyEntity))
         {
+            // Disabling the collider at once stops a second click from replaying the unlock during
+            // the key's move.
+            GetComponent <Collider2D>().enabled = false;
             starLock.Complete();
 
             keyEntity.transform.DOScale(150f, 0.5f).OnComplete(() =>
@@ -44,9 +47,6 @@ public class Level054Lock : MonoBehaviour, IPointerClickHandler {
             // that move ends.
             keyEntity.transform.DOMove(new Vector2(transform.position.x + 0.2f, transform.position.y - 0.2f), 0.8f).OnComplete (() => 
             {
-                // Disabling the collider stops a second click from replaying the unlock on a key
-                // that is already spent.
-                GetComponent <Collider2D>().enabled = false;
                 GetComponent<SpriteRenderer>().DOFade(0f, 0.3f);
                 AudioManager.Instance.PlaySound("Unlock");
                 keyEntity.Use();
