@@ -401,7 +401,10 @@ public class Levels032_043Tests
         l.key = k.GetComponent<SpriteRenderer>();
         l.door = d.GetComponent<Collider2D>();
         l.starKey = r.Star();
-        r = r.Load(); b = b.Live(); k = k.Live(); d = d.Live();
+        Input.acceleration = new Vector3(0, 0, -1);
+        r = r.Load(); b = b.Live(); k = k.Live(); d = d.Live(); s = s.Live();
+        Room.TiltSlowly();
+        Assert.True(s.enabled);
         Input.acceleration = new Vector3(0, 0, 2);
         Host.Frame();
         Input.acceleration = Vector3.zero;

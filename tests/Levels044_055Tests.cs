@@ -278,7 +278,10 @@ public class Levels044_055Tests
         d.dropedDisc = r.Sprite("Dd", 0); d.star6 = t;
         var k = Pad<Level053Keyboard>(r, "12");
         k.door = r.Add<Transform>("Dr"); k.starKeyboard = t;
+        Input.acceleration = new Vector3(0, 0, -1);
         r.Play();
+        Room.TiltSlowly();
+        Assert.True(h.enabled);
         Shake();
         Host.Wait(.8f);
         h.Tap();
@@ -316,7 +319,10 @@ public class Levels044_055Tests
         o.key = k.GetComponent<SpriteRenderer>(); Off(k); o.hammerEntity = hm;
         var l = r.On<Level054Lock>("L");
         l.controller = r; l.keyEntity = k; l.tip = r.Sprite(); l.starLock = l.starKey = t;
+        Input.acceleration = new Vector3(0, 0, -1);
         r.Play();
+        Room.TiltSlowly();
+        Assert.True(h.enabled);
         Host.Drag(st.gameObject, V(0, 1.9f));
         Shake();
         Input.acceleration = V(-.6f, -.8f);
