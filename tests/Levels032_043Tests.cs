@@ -120,7 +120,9 @@ public class Levels032_043Tests
         Host.Wait(.6f);
         ke.Select();
         d.Tap();
-        Host.Wait(1.2f);
+        Host.Wait(.3f);
+        Assert.False(d.Tap());
+        Host.Wait(.9f);
         r.AssertCompleted();
     }
 
@@ -206,6 +208,12 @@ public class Levels032_043Tests
         Swipe(m, 1, 0);
         Assert.Equal(0, m.transform.position.x);
         Swipe(v, 0, 1);
+        Host.Tap(m.gameObject, m.transform.position + new Vector3(.27f, 0));
+        Host.Wait(.4f);
+        Assert.Equal(0, m.transform.position.x);
+        for (int i = 0; i < 2; i++) Host.Drag(m.gameObject, m.transform.position + new Vector3(1, 0), .1f);
+        Host.Wait(.4f);
+        Assert.Equal(1.08, m.transform.position.x, 3);
         for (int i = 0; i < 3; i++) Swipe(m, 1, 0);
         Host.Wait(2.1f);
         r.AssertCompleted();
@@ -362,7 +370,7 @@ public class Levels032_043Tests
         c.rounds[0].Tap();
         Assert.False(c.rounds[0].Tap());
         foreach (var o in c.rounds) o.Tap();
-        Host.Wait(2.3f);
+        Assert.Single(Room.Logged(() => Host.Wait(2.3f)), "sound: OpeningShutters");
         r.AssertCompleted();
     }
 
@@ -393,7 +401,10 @@ public class Levels032_043Tests
         l.key = k.GetComponent<SpriteRenderer>();
         l.door = d.GetComponent<Collider2D>();
         l.starKey = r.Star();
-        r = r.Load(); b = b.Live(); k = k.Live(); d = d.Live();
+        Input.acceleration = new Vector3(0, 0, -1);
+        r = r.Load(); b = b.Live(); k = k.Live(); d = d.Live(); s = s.Live();
+        Room.TiltSlowly();
+        Assert.True(s.enabled);
         Input.acceleration = new Vector3(0, 0, 2);
         Host.Frame();
         Input.acceleration = Vector3.zero;
