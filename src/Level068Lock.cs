@@ -29,6 +29,7 @@ public class Level068Lock : MonoBehaviour, IPointerClickHandler
         InventoryCell cell = InventoryController.Instance.GetSelectedCell();
         if (cell != null && cell.GetEntity().Equals(keyEntity))
         {
+            GetComponent<Collider2D>().enabled = false;
             starLock.Complete();
             // The key grows to 150 and then settles at 90.
             keyEntity.transform.DOScale(150, 0.5f).OnComplete(()=> 
@@ -48,8 +49,7 @@ public class Level068Lock : MonoBehaviour, IPointerClickHandler
                 }
                 // The half-second delay lets the fades start before the level completes.
                 Invoke("OpenDoor", 0.5f);
-                GetComponent<Collider2D>().enabled = false;
-                // Disabling the collider and the component prevents a second use.
+                // The collider went off at the tap; disabling the component too prevents a second use.
                 this.enabled = false;
             });
         }

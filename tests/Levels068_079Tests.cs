@@ -38,7 +38,9 @@ public class Levels068_079Tests
         Host.Drag(w.gameObject, wc.transform.position); Host.Wait(0.4f);
         for (int i = 1; i < 16; i++) { Input.acceleration = new Vector3(i * .075f, 0, 0); Host.Frame(); }
         Host.Wait(0.6f);
-        k.Tap(); k.Select(); l.Tap(); Host.Wait(1.4f);
+        k.Tap(); k.Select(); l.Tap(); Host.Wait(0.3f);
+        Assert.False(l.Tap());
+        Host.Wait(1.1f);
         r.AssertCompleted();
     }
 
