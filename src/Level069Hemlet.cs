@@ -30,6 +30,7 @@ public class Level069Hemlet : MonoBehaviour, IPointerClickHandler
         InventoryCell cell = InventoryController.Instance.GetSelectedCell();
         if (cell != null && cell.GetEntity().Equals(hammer))
         {
+            GetComponent<Collider2D>().enabled = false;
 			starHemlet.Complete();
             // The hammer grows to 150 and then settles at 90.
             hammer.transform.DOScale(150, 0.5f).OnComplete(()=> 
@@ -49,7 +50,6 @@ public class Level069Hemlet : MonoBehaviour, IPointerClickHandler
                     // The rog item is granted only after the strike finishes, so it cannot be used
                     // on the hole early.
                     rogEntity.PushToInventory(true);
-                    GetComponent<Collider2D>().enabled = false;
                     this.enabled = false;
                 });
             });

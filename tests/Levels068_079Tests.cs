@@ -65,7 +65,9 @@ public class Levels068_079Tests
         foreach (var x in new[] { a, b }) { x.keyEntity = k; x.locker = r.Sprite(); x.controller = r; x.star = s; }
         r.Play();
         h.Tap(); h.Select(); ho.Tap();
-        he.Tap(); Host.Wait(1.3f);
+        he.Tap(); Host.Wait(0.3f);
+        Assert.False(he.Tap());
+        Host.Wait(1);
         Assert.True(ho.enabled);
         rod.Select(); ho.Tap(); Host.Wait(4.2f);
         bag.Tap(); bag.Select(); f.Tap(); Host.Wait(1.2f);
