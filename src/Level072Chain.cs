@@ -25,6 +25,7 @@ public class Level072Chain : MonoBehaviour,  IPointerClickHandler {
 
         if (slot != null) {
             if (slot.GetEntity().Equals(cuterWithLaser)) {
+                GetComponent<Collider2D>().enabled = false;
                 starChain.Complete();
                 // Grows to 100 and settles at 50, giving a pop as the item leaves the inventory.
                 cuterWithLaser.transform.DOScale(100f, 0.5f).OnComplete(()=> {
@@ -37,7 +38,6 @@ public class Level072Chain : MonoBehaviour,  IPointerClickHandler {
                     GetComponent<SpriteRenderer>().DOFade(0f, 0.5f).SetDelay(0.5f).OnStart(()=> {
                         cuterWithLaser.Use();
                     });
-                    GetComponent<Collider2D>().enabled = false;
                     // Runs one second after the cutter arrives, while the chain fades.
                     Invoke("OpenDoor", 1f);
                     enabled = false;

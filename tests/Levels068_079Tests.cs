@@ -142,7 +142,9 @@ public class Levels068_079Tests
         cl.Tap(); Shake(); Host.Wait(0.7f);
         cu.Tap(); cu.Select(); c.Tap(); Host.Wait(1);
         Assert.True(c.enabled);
-        cl.Select(); la.Select(); c.Tap(); Host.Wait(13);
+        cl.Select(); la.Select(); c.Tap(); Host.Wait(0.3f);
+        var heard = Room.Logged(() => { c.Tap(); Host.Wait(13); });
+        Assert.Single(heard, "sound: Electricity");
         r.AssertCompleted();
     }
 
