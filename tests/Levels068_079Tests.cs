@@ -115,7 +115,10 @@ public class Levels068_079Tests
         var bc = r.Add<Level071ButtonsController>("Shutter");
         var B = bc.buttons = new Level071Button[2]; bc.controller = r;
         for (int i = 0; i < 2; i++) { var b = B[i] = r.On<Level071Button>("B" + i, 1, i, -3); b.validColor = i + 1; b.btnController = bc; b.star = s; }
+        Input.acceleration = new Vector3(0, 0, -1);
         r.Play();
+        Room.TiltSlowly();
+        Assert.True(sp.enabled);
         Host.Drag(sm.gameObject, Vector3.zero);
         fe.Tap(); fe.Select(); f.Tap();
         Shake();
@@ -138,7 +141,10 @@ public class Levels068_079Tests
         var c = r.On<Level072Chain>("Chain", 1, 2);
         c.cuterWithLaser = la; c.dust = c.alienDust = r.Add<ParticleSystem>(); c.door = r.Sprite(); c.alien = r.Sprite();
         c.controller = r; c.starChain = s;
+        Input.acceleration = new Vector3(0, 0, -1);
         r.Play();
+        Room.TiltSlowly();
+        Assert.True(sp.enabled);
         cl.Tap(); Shake(); Host.Wait(0.7f);
         cu.Tap(); cu.Select(); c.Tap(); Host.Wait(1);
         Assert.True(c.enabled);
