@@ -69,11 +69,11 @@ public class Level068Chain : MonoBehaviour, IPointerClickHandler
                 if (time <= 0)
                 {
                     // A sample is taken every 0.1 s, so the speed below is in degrees per second,
-                    // e.g. a 15 degree change gives 150.
+                    // e.g. a 15 degree change gives 150, taken the short way across 0/360.
                     time = 0.1f;
                     preAngle = transform.eulerAngles.z;
                 }
-                speed = Mathf.Abs(transform.eulerAngles.z - preAngle) / 0.1f;
+                speed = Mathf.Abs((transform.eulerAngles.z - preAngle + 540f) % 360f - 180f) / 0.1f;
                 // The safe opens only when the swing is faster than 100 degrees per second and the
                 // weight is within 0.5 units of the safe.
                 if (Vector2.Distance(weight.position, safe.position) < 0.5f && speed > 100)
