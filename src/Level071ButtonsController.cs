@@ -10,6 +10,8 @@ public class Level071ButtonsController : MonoBehaviour {
 	public LocationController controller;
 
 	public void CheckButtons() {
+			if (!enabled)
+				return;
 			// The loop stops at the first mismatch, so reaching the last index means every button
 			// matched.
 			for(int i = 0; i < buttons.Length; i++) {
