@@ -16,6 +16,7 @@ public class Level076Door : MonoBehaviour, IPointerClickHandler {
         // The key only works when it is the selected inventory item.
         if (cell != null && cell.GetEntity().Equals(keyEntity))
         {
+            this.enabled = false;
             keyEntity.transform.DOScale(150, 0.5f).OnComplete(delegate () { keyEntity.transform.DOScale(100, 0.3f); });
             keyEntity.transform.DORotate(new Vector3(0, 0, 110), 0.8f);
             // Key moves next to the lock and turns 110 degrees. The unlock happens when the move
@@ -34,7 +35,6 @@ public class Level076Door : MonoBehaviour, IPointerClickHandler {
                     .OnComplete(delegate () {
                         controller.CompleteLevel();
                     });
-                this.enabled = false;
             });
         }
     }
