@@ -23,6 +23,7 @@ public class Level077Lock : MonoBehaviour, IPointerClickHandler
         // after the swipe.
         if (cell != null && cell.GetEntity().Equals(cardEntity))
         {
+            GetComponent<Collider2D>().enabled = false;
             starLock.Complete();
             cardEntity.transform.DOScale(150, 0.5f).OnComplete(delegate () { cardEntity.transform.DOScale(100, 0.3f); });
             cardEntity.transform.DORotate(new Vector3(0, 0, 47), 0.8f);
@@ -35,7 +36,6 @@ public class Level077Lock : MonoBehaviour, IPointerClickHandler
                     .OnComplete(delegate () {
                     AudioManager.Instance.PlaySound("Beep");
                     cardEntity.Use();
-                    GetComponent<Collider2D>().enabled = false;
                     // Invoke looks the method up by name, so renaming OpenThisDoor breaks this
                     // call without a compile error.
                     Invoke("OpenThisDoor", 0.3f);
