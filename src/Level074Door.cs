@@ -19,6 +19,7 @@ public class Level074Door : MonoBehaviour, IPointerClickHandler {
         {
             if (slot.GetEntity().Equals(keyEntity))
             {
+                GetComponent<Collider2D>().enabled = false;
                 keyEntity.transform.DOScale(150f, 0.5f).OnComplete(()=> {
                     keyEntity.transform.DOScale(100f, 0.3f);
                 });

@@ -210,7 +210,9 @@ public class Levels068_079Tests
         }
         Assert.True(L[0].enabled);
         Host.Wait(0.6f);
-        k.Tap(); k.Select(); d.Tap(); Host.Wait(1.2f);
+        k.Tap(); k.Select(); d.Tap(); Host.Wait(0.3f);
+        Assert.False(d.Tap());
+        Host.Wait(0.9f);
         r.AssertCompleted();
     }
 
