@@ -38,7 +38,9 @@ public class Levels068_079Tests
         Host.Drag(w.gameObject, wc.transform.position); Host.Wait(0.4f);
         for (int i = 1; i < 16; i++) { Input.acceleration = new Vector3(i * .075f, 0, 0); Host.Frame(); }
         Host.Wait(0.6f);
-        k.Tap(); k.Select(); l.Tap(); Host.Wait(1.4f);
+        k.Tap(); k.Select(); l.Tap(); Host.Wait(0.3f);
+        Assert.False(l.Tap());
+        Host.Wait(1.1f);
         r.AssertCompleted();
     }
 
@@ -63,7 +65,9 @@ public class Levels068_079Tests
         foreach (var x in new[] { a, b }) { x.keyEntity = k; x.locker = r.Sprite(); x.controller = r; x.star = s; }
         r.Play();
         h.Tap(); h.Select(); ho.Tap();
-        he.Tap(); Host.Wait(1.3f);
+        he.Tap(); Host.Wait(0.3f);
+        Assert.False(he.Tap());
+        Host.Wait(1);
         Assert.True(ho.enabled);
         rod.Select(); ho.Tap(); Host.Wait(4.2f);
         bag.Tap(); bag.Select(); f.Tap(); Host.Wait(1.2f);
@@ -111,7 +115,10 @@ public class Levels068_079Tests
         var bc = r.Add<Level071ButtonsController>("Shutter");
         var B = bc.buttons = new Level071Button[2]; bc.controller = r;
         for (int i = 0; i < 2; i++) { var b = B[i] = r.On<Level071Button>("B" + i, 1, i, -3); b.validColor = i + 1; b.btnController = bc; b.star = s; }
+        Input.acceleration = new Vector3(0, 0, -1);
         r.Play();
+        Room.TiltSlowly();
+        Assert.True(sp.enabled);
         Host.Drag(sm.gameObject, Vector3.zero);
         fe.Tap(); fe.Select(); f.Tap();
         Shake();
@@ -134,11 +141,16 @@ public class Levels068_079Tests
         var c = r.On<Level072Chain>("Chain", 1, 2);
         c.cuterWithLaser = la; c.dust = c.alienDust = r.Add<ParticleSystem>(); c.door = r.Sprite(); c.alien = r.Sprite();
         c.controller = r; c.starChain = s;
+        Input.acceleration = new Vector3(0, 0, -1);
         r.Play();
+        Room.TiltSlowly();
+        Assert.True(sp.enabled);
         cl.Tap(); Shake(); Host.Wait(0.7f);
         cu.Tap(); cu.Select(); c.Tap(); Host.Wait(1);
         Assert.True(c.enabled);
-        cl.Select(); la.Select(); c.Tap(); Host.Wait(13);
+        cl.Select(); la.Select(); c.Tap(); Host.Wait(0.3f);
+        var heard = Room.Logged(() => { c.Tap(); Host.Wait(13); });
+        Assert.Single(heard, "sound: Electricity");
         r.AssertCompleted();
     }
 
@@ -198,7 +210,9 @@ public class Levels068_079Tests
         }
         Assert.True(L[0].enabled);
         Host.Wait(0.6f);
-        k.Tap(); k.Select(); d.Tap(); Host.Wait(1.2f);
+        k.Tap(); k.Select(); d.Tap(); Host.Wait(0.3f);
+        Assert.False(d.Tap());
+        Host.Wait(0.9f);
         r.AssertCompleted();
     }
 
