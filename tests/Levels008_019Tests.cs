@@ -165,7 +165,7 @@ public class Levels008_019Tests
         p.knifeEntity.Tap(); p.knifeEntity.Select(); d.Tap();
         Assert.NotNull(p.knifeEntity.GetCell());
         var heard = Room.Logged(() => { p.Tap(); Host.Wait(0.4f); p.Tap(); Host.Wait(1.7f); });
-        Assert.Single(heard, line => line == "sound: CottonRip");
+        Assert.Single(heard, "sound: CottonRip");
         p.keyEntity.Tap(); p.keyEntity.Select(); d.Tap(); Host.Wait(0.4f);
         Assert.False(d.Tap()); Host.Wait(0.5f);
         r.AssertCompleted();

@@ -90,7 +90,7 @@ public class Levels020_031Tests
             b.Tap();
             Host.Wait(1.8f);
         });
-        Assert.Single(heard, line => line == "sound: CottonRip");
+        Assert.Single(heard, "sound: CottonRip");
         e.Tap();
         g.Tap();
         Assert.True(g.isUsed);
@@ -201,7 +201,7 @@ public class Levels020_031Tests
             a.Tap();
             Host.Wait(1.7f);
         });
-        Assert.Single(heard, line => line == "sound: CottonRip");
+        Assert.Single(heard, "sound: CottonRip");
         e.Tap();
         e.Select();
         y.Tap();

@@ -260,7 +260,7 @@ public class Levels056_067Tests
         r.Play();
         k.Tap(); k.Select();
         var log = Room.Logged(() => { t.Tap(); Host.Wait(.3f); t.Tap(); Host.Wait(1.7f); });
-        Assert.Single(log, l => l == "sound: CottonRip");
+        Assert.Single(log, "sound: CottonRip");
         c.squares[1].Tap(); c.squares[1].Tap(); c.squares[0].Tap(); c.squares[2].Tap(); Host.Wait(.1f);
         c.squares[0].Tap(); Host.Wait(.4f);
         Assert.False(PreferencesManager.Instance.IsLevelCompleted(65));
