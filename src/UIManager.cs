@@ -85,10 +85,10 @@ public class UIManager : MonoBehaviour
             // language defaults to English.
             if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Belarusian || Application.systemLanguage == SystemLanguage.Ukrainian)
             {
-                PreferencesManager.Instance.SetLang("ru-RU");
+                PreferencesManager.Instance.SetLang(PreferencesManager.LANGUAGE_RU);
             } else
             {
-                PreferencesManager.Instance.SetLang("en-US");
+                PreferencesManager.Instance.SetLang(PreferencesManager.LANGUAGE_EN);
             }
         }
 
