@@ -10,7 +10,7 @@ public class Level014Magnet : MonoBehaviour, IPointerDownHandler, IPointerUpHand
   public Transform magnete;
   public Entity magneteEntity, keyEntity;
   public bool IsActive { get; private set; }
-  private bool keyIsShow = false;
+  private bool keyIsCaught = false;
   public TutorialStar[] stars;
   private void Start() {
     for (int i = 0; i < stars.Length; i++) {
@@ -30,7 +30,7 @@ public class Level014Magnet : MonoBehaviour, IPointerDownHandler, IPointerUpHand
   public void OnPointerUp(PointerEventData eventData) {
     IsActive = false;
     // Releasing before the key is caught just drops the drag; the magnet stays where it was left.
-    if (keyIsShow) {
+    if (keyIsCaught) {
       magneteEntity.Use();
       magnete.GetComponent<SpriteRenderer>().DOFade(0, 0.5f);
       keyEntity.PushToInventory();
@@ -42,10 +42,10 @@ public class Level014Magnet : MonoBehaviour, IPointerDownHandler, IPointerUpHand
     if (IsActive) {
       Vector3 position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
       magnete.localPosition = new Vector3(position.x, position.y, -0.3f);
-      // The keyIsShow check makes the catch happen once, so the star, reparenting and sound do not
+      // The keyIsCaught check makes the catch happen once, so the star, reparenting and sound do not
       // repeat each frame.
-      if (Vector2.Distance(magnete.localPosition, keyEntity.transform.localPosition) < 0.3f && keyIsShow == false) {
-        keyIsShow = true;
+      if (Vector2.Distance(magnete.localPosition, keyEntity.transform.localPosition) < 0.3f && keyIsCaught == false) {
+        keyIsCaught = true;
         stars[1].Complete();
         keyEntity.transform.parent = magnete.transform;
         keyEntity.transform.localPosition = new Vector3(-0.1f, -0.18f, -0.1f);
