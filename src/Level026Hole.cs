@@ -27,7 +27,7 @@ public class Level026Hole : MonoBehaviour, IPointerClickHandler {
 				ballEntity.transform.DOScale (60, 0.3f);
 			});
 			// Targets just left of the real ball so the swap to the scene ball lines up.
-			ballEntity.transform.DOMove ((Vector2)new Vector2 (ball.transform.position.x - 0.05f, ball.transform.position.y), 0.8f).OnComplete (() => {
+			ballEntity.transform.DOMove (new Vector2 (ball.transform.position.x - 0.05f, ball.transform.position.y), 0.8f).OnComplete (() => {
 				ball.gameObject.SetActive (true);
 				ballEntity.Use ();
 				// Collider off after use so the hole ignores later taps.
