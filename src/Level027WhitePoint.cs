@@ -26,7 +26,7 @@ public class Level027WhitePoint : MonoBehaviour {
 			GetComponent<Rigidbody2D> ().AddForce (dir);
 
 			for (int i = 0; i < redPoints.Length; i++) {
-				if (Vector2.Distance ((Vector2)redPoints [i].position, transform.position) < 0.2f) {
+				if (Vector2.Distance (redPoints [i].position, transform.position) < 0.2f) {
 					isActive = false;
 					GetComponent<Rigidbody2D> ().isKinematic = true;
 					AudioManager.Instance.PlaySound ("Error");
@@ -39,7 +39,7 @@ public class Level027WhitePoint : MonoBehaviour {
 			}
 
 			// Goal radius 0.1 is tighter than the red-point radius of 0.2.
-			if (Vector2.Distance ((Vector2)greenPoint.position, transform.position) < 0.1f) {
+			if (Vector2.Distance (greenPoint.position, transform.position) < 0.1f) {
 				GetComponent<Rigidbody2D> ().isKinematic = true;
 				this.enabled = false;
 				AudioManager.Instance.PlaySound ("Accept");
