@@ -28,9 +28,9 @@ public class Level035Wheel : MonoBehaviour, IPointerDownHandler, IPointerExitHan
         if (!isUse)
         {
             float angle = Mathf.Atan2(Input.acceleration.x * Mathf.PI, Input.acceleration.y * Mathf.PI);
-            // Radians to degrees (57.29578 = 180/π), then shifted by 180 so the angle lands in
+            // Radians to degrees, then shifted by 180 so the angle lands in
             // 0..360; negated below so the wheel turns against the tilt.
-            angle = angle * 57.29578f + 180f;
+            angle = angle * Mathf.Rad2Deg + 180f;
             transform.eulerAngles = new Vector3(0, 0, -angle);
         }
     }
