@@ -88,13 +88,13 @@ public class Level048Player : MonoBehaviour
         sprite.DOColor(Color.white, 0.3f).SetDelay(5).OnComplete(() => { IsAttack = false;});
     }
 
-    private void ArrowBtn(int idBtn, SpriteRenderer sprite)
+    private void ArrowBtn(int lane, SpriteRenderer sprite)
     {
         AudioManager.Instance.PlaySound("Tap");
         sprite.DOColor(Color.grey, 0.3f);
         // Overwrites the enemy's chosen lane; the lane read when the attack resolves decides dodge
         // or hit.
-        enemy.activeId = idBtn;
+        enemy.activeId = lane;
         sprite.DOColor(Color.white, 0.3f).SetDelay(0.5f);
     }
 
