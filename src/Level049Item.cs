@@ -91,7 +91,6 @@ public class Level049Item : MonoBehaviour, IDragHandler, IEndDragHandler
     {
         AudioManager.Instance.PlaySound("Tap");
         int curRow = row, curColumn = column;
-        Level049Item localItem = this;
         
         Vector3 pos = cellsController.cells[row, column].transform.localPosition;
         // The other tile jumps to this item's old slot; this item stays under the pointer until
@@ -105,7 +104,7 @@ public class Level049Item : MonoBehaviour, IDragHandler, IEndDragHandler
         cell.currentItem.row = curRow;
         cell.currentItem.column = curColumn;
 
-        cellsController.cells[row, column].currentItem = localItem;
+        cellsController.cells[row, column].currentItem = this;
 
         // Checked after every swap, so the line can be completed mid-drag.
         cellsController.CheckCombination();
