@@ -44,7 +44,7 @@ public class Level053Cover : MonoBehaviour, IBeginDragHandler, IDragHandler {
 				transform.position = targetPosition;
 
 				// Snaps up once within 0.2 of the top. This compares the local position with a
-				// bound that line 453 compares against world y.
+				// bound that the check above compares against world y.
 				if (transform.localPosition.y >= (topBounce - 0.2f)) {
 					// Disabling the component does not stop drag events, and complete is never
 					// set, so dragging still moves the cover after the snap.
