@@ -21,9 +21,9 @@ public class Level063SlidePaper : MonoBehaviour, IDragHandler
     {
         // Uses the mouse position instead of the event data, so only the pointer's world Y is
         // applied.
-        var eventDataPos = Input.mousePosition;
-        eventDataPos = Camera.main.ScreenToWorldPoint(eventDataPos);
-        transform.position = new Vector3(transform.position.x, eventDataPos.y, transform.position.z);
+        var pointerPos = Input.mousePosition;
+        pointerPos = Camera.main.ScreenToWorldPoint(pointerPos);
+        transform.position = new Vector3(transform.position.x, pointerPos.y, transform.position.z);
 
         // The paper cannot go above topBorder; once it is dragged more than 0.5 below, it slides
         // away on its own.
