@@ -34,7 +34,7 @@ public class Level065Square : MonoBehaviour, IPointerClickHandler
         squareController.CheckSquares();
     }
 
-    public bool IsActive()
+    public bool IsValidState()
     {
         if (validState == state)
             return true;

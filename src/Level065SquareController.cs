@@ -16,7 +16,7 @@ public class Level065SquareController : MonoBehaviour
         CancelInvoke("OpenDoor");
         for (int i = 0; i < squares.Length; i++)
         {
-            if (!squares[i].IsActive())
+            if (!squares[i].IsValidState())
             {
                 break;
             }
