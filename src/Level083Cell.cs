@@ -30,21 +30,21 @@ public class Level083Cell : MonoBehaviour, IPointerClickHandler
 			{
 				star.Complete ();
 			}
-			Transform taggedChild = transform.GetChild (0);
+			Transform button = transform.GetChild (0);
 			if (!isUsed)
 			{
 				// A piece is picked up only when nothing else is held.
 				if (cellController.ActiveButton == null)
 				{
 					isUsed = true;
-					taggedChild.transform.DOScale (0.7f, 0.2f);
-					cellController.PutButton(taggedChild);
+					button.transform.DOScale (0.7f, 0.2f);
+					cellController.PutButton(button);
 				}
 			}
 			else
 			{
 				isUsed = false;
-				taggedChild.transform.DOScale (1f, 0.2f);
+				button.transform.DOScale (1f, 0.2f);
 				cellController.ClearActiveButton ();
 			}
 		}
