@@ -12,8 +12,7 @@ public class Level096Ring : MonoBehaviour
         transform.DOKill(true);
         // Relative to the current angle: 350 plus 30 targets 380, which the rotate tween turns
         // past 360.
-        int tempAngle = (int)transform.eulerAngles.z + angle;
-        transform.DOLocalRotate(new Vector3(0, 0, tempAngle), 0.3f).OnComplete(delegate
+        transform.DOLocalRotate(new Vector3(0, 0, (int)transform.eulerAngles.z + angle), 0.3f).OnComplete(delegate
         {
             buttonController.CheckRings();
         });
