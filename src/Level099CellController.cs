@@ -36,11 +36,11 @@ public class Level099CellController : MonoBehaviour {
     /// <summary>
     /// Only neighbours inside the grid are tried; edge tiles skip the outside directions.
     /// </summary>
-    public void CheckCell(int tempX, int tempY)
+    public void CheckCell(int offsetX, int offsetY)
     {
-        if (x + tempX >= 0 && x + tempX < FIELD_SIZE && y + tempY >= 0 && y + tempY < FIELD_SIZE)
+        if (x + offsetX >= 0 && x + offsetX < FIELD_SIZE && y + offsetY >= 0 && y + offsetY < FIELD_SIZE)
         {
-            ExchangeItems(CoordsToId(x + tempX, y + tempY));
+            ExchangeItems(CoordsToId(x + offsetX, y + offsetY));
         }
     }
 
