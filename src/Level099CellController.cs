@@ -49,20 +49,20 @@ public class Level099CellController : MonoBehaviour {
         return y * FIELD_SIZE + x;
     }
 
-    void ExchangeItems(int currentCellId)
+    void ExchangeItems(int neighbourCellId)
     {
         // A tile moves only into the empty cell; occupied neighbours are left alone.
-        if(cells[currentCellId].currentPart == null)
+        if(cells[neighbourCellId].currentPart == null)
         {
             AudioManager.Instance.PlaySound("Tap");
-            Vector3 point = cells[currentCellId].transform.localPosition;
+            Vector3 point = cells[neighbourCellId].transform.localPosition;
             cells[id].currentPart.transform.DOLocalMove(point, 0.5f).OnComplete(delegate
             {
                 CheckItems();
             });
             // The cells are swapped at once, before the tween ends, so the next click sees the new
             // layout.
-            cells[currentCellId].currentPart = cells[id].currentPart;
+            cells[neighbourCellId].currentPart = cells[id].currentPart;
             cells[id].currentPart = null;
         }
     }
