@@ -55,8 +55,7 @@ public class Level099CellController : MonoBehaviour {
         if(cells[neighbourCellId].currentPart == null)
         {
             AudioManager.Instance.PlaySound("Tap");
-            Vector3 point = cells[neighbourCellId].transform.localPosition;
-            cells[id].currentPart.transform.DOLocalMove(point, 0.5f).OnComplete(delegate
+            cells[id].currentPart.transform.DOLocalMove(cells[neighbourCellId].transform.localPosition, 0.5f).OnComplete(delegate
             {
                 CheckItems();
             });
