@@ -19,9 +19,9 @@ public class Level100Part : MonoBehaviour, IEventSystemHandler, IDragHandler, IE
 
     public void OnDrag(PointerEventData eventData)
     {
-        Vector3 compute = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // Fixed z of -0.12 keeps the dragged piece in front of the other pieces.
-        transform.position = new Vector3(compute.x, compute.y, -0.12f);
+        transform.position = new Vector3(pos.x, pos.y, -0.12f);
     }
 
     public void OnEndDrag(PointerEventData eventData)
