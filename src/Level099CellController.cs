@@ -36,11 +36,11 @@ public class Level099CellController : MonoBehaviour {
     /// <summary>
     /// Only neighbours inside the grid are tried; edge tiles skip the outside directions.
     /// </summary>
-    public void CheckCell(int tempX, int tempY)
+    public void CheckCell(int offsetX, int offsetY)
     {
-        if (x + tempX >= 0 && x + tempX < FIELD_SIZE && y + tempY >= 0 && y + tempY < FIELD_SIZE)
+        if (x + offsetX >= 0 && x + offsetX < FIELD_SIZE && y + offsetY >= 0 && y + offsetY < FIELD_SIZE)
         {
-            ExchangeItems(CoordsToId(x + tempX, y + tempY));
+            ExchangeItems(CoordsToId(x + offsetX, y + offsetY));
         }
     }
 
@@ -49,20 +49,19 @@ public class Level099CellController : MonoBehaviour {
         return y * FIELD_SIZE + x;
     }
 
-    void ExchangeItems(int currentCellId)
+    void ExchangeItems(int neighbourCellId)
     {
         // A tile moves only into the empty cell; occupied neighbours are left alone.
-        if(cells[currentCellId].currentPart == null)
+        if(cells[neighbourCellId].currentPart == null)
         {
             AudioManager.Instance.PlaySound("Tap");
-            Vector3 point = cells[currentCellId].transform.localPosition;
-            cells[id].currentPart.transform.DOLocalMove(point, 0.5f).OnComplete(delegate
+            cells[id].currentPart.transform.DOLocalMove(cells[neighbourCellId].transform.localPosition, 0.5f).OnComplete(delegate
             {
                 CheckItems();
             });
             // The cells are swapped at once, before the tween ends, so the next click sees the new
             // layout.
-            cells[currentCellId].currentPart = cells[id].currentPart;
+            cells[neighbourCellId].currentPart = cells[id].currentPart;
             cells[id].currentPart = null;
         }
     }
