@@ -113,7 +113,7 @@ public class Level040Ball : MonoBehaviour,IEventSystemHandler,IDragHandler,IPoin
             {
                 // A hit needs the ball within 0.4 in 3D and within 0.2 on screen, so depth and
                 // screen position must both match; targets already hit are skipped.
-                if (Vector3.Distance(targets[i].transform.position, transform.position) <= 0.4f && Vector2.Distance((Vector2)targets[i].transform.position, (Vector2)transform.position) <= 0.2f && !targets[i].IsCrash)
+                if (Vector3.Distance(targets[i].transform.position, transform.position) <= 0.4f && Vector2.Distance(targets[i].transform.position, transform.position) <= 0.2f && !targets[i].IsCrash)
                 {
                     targets[i].HitTarget();
                     transform.position = targets[i].transform.position;
