@@ -3,11 +3,6 @@ using Xunit;
 
 public class Levels008_019Tests
 {
-    static void Keys(Keyboard k, string keys)
-    {
-        for (int i = 0; i < keys.Length; i++) k.Add<Transform>(keys[i].ToString()).localPosition = new Vector3(i, 0, 0);
-    }
-
     [Fact]
     public void Level008()
     {
@@ -178,7 +173,7 @@ public class Levels008_019Tests
         var b = r.On<Level016Button>("Button");
         b.screenParts = new[] { r.Sprite("P0", 0), r.Sprite("P1", 0), r.Sprite("P2", 0), r.Sprite("P3", 0) };
         var k = r.On<Level016Keyboard>("Pad", 1, 3);
-        Keys(k, "123");
+        k.Keys("123");
         k.password = "213"; k.controller = r; k.btnController = b; k.door = r.Add<Transform>("Door"); k.stars = r.Stars(1);
         r.Play();
         for (int i = 0; i < 4; i++) { b.Tap(); Host.Wait(0.2f); }
@@ -215,7 +210,7 @@ public class Levels008_019Tests
         c.circles[0].angle = c.circles[1].angle = 90;
         c.liters = new[] { r.Sprite("L0"), r.Sprite("L1") };
         var k = r.On<Level018Keyboard>("Pad", 1, 3);
-        Keys(k, "ABC");
+        k.Keys("ABC");
         k.password = "CAB"; k.controller = r; k.circleController = c;
         r.Play();
         c.circles[0].Tap(); Host.Wait(0.3f); c.circles[1].Tap(); Host.Wait(0.3f);

@@ -8,7 +8,7 @@ public class Levels020_031Tests
         var k = r.On<T>("Pad", 1, 0, -4);
         k.controller = r;
         k.password = "42";
-        for (int i = 0; i < 10; i++) k.Add<Transform>("" + i).localPosition = new Vector3(i, 0, 0);
+        k.Keys("0123456789");
         return k;
     }
 

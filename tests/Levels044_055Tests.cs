@@ -17,7 +17,7 @@ public class Levels044_055Tests
     static T Pad<T>(LocationController r, string pw) where T : Keyboard
     {
         var k = r.On<T>("K");
-        foreach (char c in pw) k.Add<Transform>(c + "").localPosition = V(c, 0);
+        k.Keys(pw);
         k.controller = r;
         k.password = pw;
         return k;

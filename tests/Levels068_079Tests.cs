@@ -4,12 +4,6 @@ using Xunit;
 
 public class Levels068_079Tests
 {
-    static void Keys(Keyboard k, string p)
-    {
-        k.password = p;
-        for (int i = 0; i < p.Length; i++) k.Add<Transform>(p[i].ToString()).localPosition = new Vector3(i, 0, 0);
-    }
-
     static void Shake()
     {
         Input.acceleration = new Vector3(2, 0, 0);
@@ -166,7 +160,7 @@ public class Levels068_079Tests
         d.battaryEntity = bt; d.openedDrone = r.Sprite(null, 0); d.battaryInDrone = r.Sprite(null, 0); d.title = r.Sprite(null, 0);
         d.starBattary = d.starScreen = s;
         var kb = r.On<Level073Keyboard>("Pad", 1, 0, -2);
-        kb.door = r.Add<Transform>("Door"); kb.starKeyboard = s; kb.controller = r; Keys(kb, "12");
+        kb.door = r.Add<Transform>("Door"); kb.starKeyboard = s; kb.controller = r; kb.password = "12"; kb.Keys("12");
         r.Play();
         Input.acceleration = new Vector3(0.5f, 0, 0); Host.Frame();
         b.Tap(); Host.Wait(0.6f);
@@ -237,7 +231,7 @@ public class Levels068_079Tests
         var t = r.On<Level075Tip>("Tip", 0, 2);
         t.loupEntity = m; t.starTip = s;
         var kb = r.On<Level075Keyboard>("Pad", 1, 0, -2);
-        kb.starKeyboard = s; kb.controller = r; Keys(kb, "12");
+        kb.starKeyboard = s; kb.controller = r; kb.password = "12"; kb.Keys("12");
         r.Play();
         foreach (var e in p) e.Tap();
         p[0].Select(); t.Tap();

@@ -10,11 +10,6 @@ public class Levels080_091Tests
         return s;
     }
 
-    static void Keys(Keyboard k, string keys)
-    {
-        for (int i = 0; i < keys.Length; i++) k.Sprite(keys[i] + "", 1, i);
-    }
-
     static Vector3 Dir(float a) => new Vector3(Mathf.Cos(a * Mathf.Deg2Rad), Mathf.Sin(a * Mathf.Deg2Rad));
 
     [Fact]
@@ -151,7 +146,7 @@ public class Levels080_091Tests
         var room = Room.Begin(85);
         var k = room.On<Level085Keyboard>("Pad");
         k.tip = room.Sprite(); k.star = room.Star(); k.controller = room; k.password = "85";
-        Keys(k, "158");
+        k.Keys("158");
         room.Play();
         k.Type("15");
         k.Type("85");
@@ -243,7 +238,7 @@ public class Levels080_091Tests
         p.planeEntity = pe; p.plane = p.GetComponent<SpriteRenderer>(); p.lamp = l; p.starPlaneEntity = s[3]; p.starPlane = s[4];
         b.lampController = l;
         k.starKeyboard = s[5]; k.controller = room; k.password = "90";
-        Keys(k, "09");
+        k.Keys("09");
         room.Play();
         le.Tap(); pe.Tap();
         b.Tap();

@@ -122,6 +122,13 @@ public static class Room
     public static bool Tap(this Component target, float? x = null, float? y = null) =>
         Host.Tap(target.gameObject, x.HasValue ? new Vector3(x.Value, y ?? 0, 0) : (Vector3?)null);
 
+    /// <summary>Gives the keypad a key for each symbol: a child of that name, one unit right of the
+    /// one before.</summary>
+    public static void Keys(this Keyboard keypad, string keys)
+    {
+        for (int i = 0; i < keys.Length; i++) keypad.Add<Transform>(keys[i].ToString()).localPosition = new Vector3(i, 0, 0);
+    }
+
     /// <summary>Types the code on the keypad: a tap at each key, the keypad's child of that name.</summary>
     public static void Type(this Keyboard keypad, string code)
     {
