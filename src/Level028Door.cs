@@ -11,8 +11,6 @@ public class Level028Door : MonoBehaviour, IPointerClickHandler {
 	public SpriteRenderer darkness;
 
 	void Start () {
-		// Makes the event only where the key has none, so handlers other scripts added earlier stay.
-		keyEntity.onPickup ??= new EngineEvent ();
 		keyEntity.onPickup.AddAction (() => {
 			lamp.enabled = false;
 			// Clears the lamp light vector before hiding, so the material is left unlit.
